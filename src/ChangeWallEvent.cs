@@ -1,0 +1,47 @@
+using UnityEngine;
+using System.Collections;
+
+public class ChangeWallEvent : MonoBehaviour
+{
+	private DataClass _dataClass;
+	private string name;
+	/// <summary>
+	/// Textures are cached by name in WallDic; IsChangeFW marks that the visitor has changed a
+	/// surface.
+	/// </summary>
+	public void loadWall(string name)
+	{
+		this.name = name;
+		if (_dataClass == null) {
+			_dataClass = DataClass.Initialize ();
+		}
+		_dataClass.IsChangeFW = true;
+		if (_dataClass.WallDic.ContainsKey (this.name)) {
+			ChangeWallTexture (_dataClass.WallDic [this.name]);
+		} else {
+			StartCoroutine (LoadWall (this.name));
+		}
+	}
+	
+	IEnumerator LoadWall(string name)
+	{
+		Debug.Log (UrlPath.WallUrl + "/" + name + ".jpg");
+		WWW www = new WWW (UrlPath.WallUrl + "/" + name + ".jpg");
+		yield return www;
+		// Cached even when the download failed, so retries reuse the same result.
+		_dataClass.WallDic.Add (name, www.texture);
+		ChangeWallTexture (www.texture);
+	}
+	
+	public void ChangeWallTexture(Texture texture)
+	{
+		GameObject temp = GameObject.Find ("Wall");
+		
+		foreach (Transform child in temp.transform) {
+			// Every child of Wall must have a testSaveName; material creates a copy for each
+			// object.
+			child.GetComponent<testSaveName> ().name=name;
+			child.GetComponent<Renderer> ().material.SetTexture ("_MainTex", texture);
+		}
+	}
+}

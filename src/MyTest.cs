@@ -1,0 +1,45 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class MyTest : MonoBehaviour
+{
+   
+    /// <summary>
+    /// Holds the serialized linenumber taken from the last position reply and stays null until a
+    /// reply is parsed.
+    /// </summary>
+    public static string myLine;
+
+    Dictionary<string, object> others= new Dictionary<string, object>();
+    Dictionary<string, object> ha = new Dictionary<string, object>();
+
+    public void Start()
+    {
+        // Waits 1 s before requesting, which lets UserData be filled first.
+        Invoke("Ha", 1);  
+    }
+
+    void Ha()
+    {
+        UserData _userData = UserData.Initialize();
+        StartCoroutine(Six(UrlPath.LoinUrl + _userData.UserId + "&expoId=" + _userData.ExpoId+"&type=1"));
+    }
+
+    IEnumerator Six(string url)
+    {
+        WWW www = new WWW(url);
+        yield return www;
+
+        string myMyMy = www.text;
+        Debug.Log(myMyMy);
+        others = ToolFile.JsonDeserializeDics(myMyMy);
+        // userposition is serialized again and parsed again so its fields can be read as a
+        // dictionary.
+        ha = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(others["userposition"]));
+        // A reply without userposition or linenumber makes the indexer throw, and myLine then
+        // keeps its previous value.
+        myLine = ToolFile.JsonSerialize(ha["linenumber"]);
+    }
+  
+}

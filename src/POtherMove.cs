@@ -1,0 +1,116 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+
+/// <summary>
+/// Spawns and moves avatars for other visitors from the server reply kept in PPlayerInfo.other.
+/// </summary>
+public class POtherMove : MonoBehaviour
+{
+    Vector3 tPosition;
+    Vector3 tRotation;
+    Dictionary<string, object> others = new Dictionary<string, object>();
+    string PersonPosition = string.Empty;
+    List<object> o = new List<object>();
+    void Update()
+    {
+
+    }
+
+    public void Ha()
+    {
+        // If the reply has no "object" key, the list from the previous reply is processed again.
+        others = ToolFile.JsonDeserializeDics(PPlayerInfo.other);
+        if (others.ContainsKey("object"))
+            o = ToolFile.JsonDeserializeList(ToolFile.JsonSerialize(others["object"]));
+
+        //接收
+        for (int i = 0; i < o.Count; i++)
+        {
+            Dictionary<string, object> t = new Dictionary<string, object>();
+            t = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[i]));
+
+            PersonPosition = t["position"].ToString();
+            Debug.Log(PersonPosition);
+
+            // Comma fields read here: 0–2 position, 4 yaw, 6 sex, 7 outfit, 9 name. Entries
+            // without a comma are skipped.
+            if (PersonPosition.IndexOf(",") != -1)
+            {         
+                tPosition = new Vector3(float.Parse(PersonPosition.Split(',')[0].ToString()),
+                            float.Parse(PersonPosition.Split(',')[1].ToString()), float.Parse(PersonPosition.Split(',')[2].ToString()));
+                // Only yaw is applied; the sender's pitch and roll are dropped.
+                tRotation = new Vector3(0, float.Parse(PersonPosition.Split(',')[4].ToString()), 0);
+
+                // The serialized userId doubles as the GameObject name, so a name lookup tells
+                // whether this visitor already has an avatar.
+                if (GameObject.Find(ToolFile.JsonSerialize(t["userId"])) == null)
+                {
+                    GameObject o;
+                    // An empty value or "m" gives the male prefab; any other value gives the
+                    // female one.
+                    if (PersonPosition.Split(',')[6].ToString() == "m" || PersonPosition.Split(',')[6].ToString() == string.Empty)
+                    {
+                        Debug.Log(PersonPosition.Split(',')[7].ToString());
+                        o = Instantiate(Resources.Load("PMan"), tPosition, this.transform.rotation) as GameObject;
+                        // Field 7 equal to ok followed by a quote means no outfit change. Any
+                        // other value must parse as an int, or int.Parse throws.
+                        if (PersonPosition.Split(',')[7].ToString() != "ok\"")
+                        {
+                            o.transform.GetChild(1).GetComponent<OManClose>().ChangeClose(int.Parse(PersonPosition.Split(',')[7].ToString()));
+                        }
+                    }
+                    else
+                    {
+                        o = Instantiate(Resources.Load("PWoman"), tPosition, this.transform.rotation) as GameObject;
+                        if (PersonPosition.Split(',')[7].ToString() != "ok\"")
+                        {
+                            o.transform.GetChild(1).GetComponent<OWomanClose>().ChangeClose(int.Parse(PersonPosition.Split(',')[7].ToString()));
+                        }
+                    }
+                    o.name = ToolFile.JsonSerialize(t["userId"]);
+                    o.transform.eulerAngles = tRotation;
+                    o.transform.position = tPosition;
+                    // userId must serialize to a whole number, or long.Parse throws.
+                    o.GetComponent<OtherUser>().userID = long.Parse(ToolFile.JsonSerialize(t["userId"]));
+                    if (PersonPosition.Split(',').Length > 9)
+                    {
+
+                        if (PersonPosition.Split(',')[9].ToString().Contains("\\u"))
+                        {
+                            o.GetComponent<OtherUser>().name = ToolFile.UniconToString(PersonPosition.Split(',')[9].ToString());
+                        }
+                        else
+                        {
+                            o.GetComponent<OtherUser>().name = PersonPosition.Split(',')[9].ToString();
+                        }
+                    }
+                }
+                else
+                {
+                    //smooth makes the other character movement not jitter
+
+                    GameObject.Find(ToolFile.JsonSerialize(t["userId"])).GetComponent<OPlayerMove>().des();
+
+                    // Gaps over 20 units use Moving and gaps over 0.5 use PlayerMove. Under 0.5
+                    // the avatar stays put, which keeps it from jittering.
+                    if (Vector3.Distance(GameObject.Find(ToolFile.JsonSerialize(t["userId"])).transform.position, tPosition) > 20)
+                    {
+                        GameObject.Find(ToolFile.JsonSerialize(t["userId"])).GetComponent<OPlayerMove>().target = tPosition;
+                        GameObject.Find(ToolFile.JsonSerialize(t["userId"])).GetComponent<OPlayerMove>().Moving();
+                    }
+                    else if (Vector3.Distance(GameObject.Find(ToolFile.JsonSerialize(t["userId"])).transform.position, tPosition) > 0.5f)
+                    {
+                        GameObject.Find(ToolFile.JsonSerialize(t["userId"])).GetComponent<OPlayerMove>().target = tPosition;
+                        GameObject.Find(ToolFile.JsonSerialize(t["userId"])).GetComponent<OPlayerMove>().PlayerMove();
+                    }
+
+                }
+            }
+
+
+        }
+    }
+
+
+}

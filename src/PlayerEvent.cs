@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class PlayerEvent : MonoBehaviour
+{
+
+	private DataClass _dataClass;
+
+	void OnMouseDown ()
+	{Debug.Log ("播放");
+		_dataClass = DataClass.Initialize ();
+		//止用给gameObject赋值 
+		if (_dataClass.PresentVideoHuaBan != this.gameObject && _dataClass.PresentVideoHuaBan != null) {
+			_dataClass.PresentVideoHuaBan.transform.parent.GetComponent<MediaPlayerCtrl>().Stop();
+			_dataClass.PresentVideoHuaBan.GetComponent<SpriteRenderer> ().enabled = true;
+		}					
+		//playing state
+		if (this.gameObject.transform.parent.GetComponent<MediaPlayerCtrl>().
+		    GetCurrentState () == MediaPlayerCtrl.MEDIAPLAYER_STATE.PLAYING) {
+			Debug.Log ("停止");
+			this.gameObject.transform.parent.GetComponent<MediaPlayerCtrl> ().Stop ();
+			GameObject.Find ("Audio Source").GetComponent<AudioSource> ().Play ();
+			this.gameObject.GetComponent<SpriteRenderer>().enabled=true;
+		} else {
+			Debug.Log("播放2");
+			this.gameObject.transform.parent.GetComponent<MediaPlayerCtrl> ().m_ScaleValue = MediaPlayerCtrl.MEDIA_SCALE.SCALE_Y_TO_X;
+			this.gameObject.transform.parent.GetComponent<MediaPlayerCtrl> ().Play ();
+			GameObject.Find ("Audio Source").GetComponent<AudioSource> ().Pause ();
+			this.gameObject.GetComponent<SpriteRenderer>().enabled=false;
+		} 
+		// Recorded after the toggle, so the next click on another board knows what to stop.
+		_dataClass.PresentVideoHuaBan = this.gameObject;
+
+	}
+
+
+	void Update ()
+	{
+		//当视频播放完成的时候重新播放音频
+		if (this.gameObject.transform.parent.GetComponent<MediaPlayerCtrl>().
+		    GetCurrentState() == MediaPlayerCtrl.MEDIAPLAYER_STATE.STOPPED ||
+		    this.gameObject.transform.parent.GetComponent<MediaPlayerCtrl>().
+		    GetCurrentState() == MediaPlayerCtrl.MEDIAPLAYER_STATE.END ||
+		    this.gameObject.transform.parent.GetComponent<MediaPlayerCtrl>().
+			GetCurrentState() == MediaPlayerCtrl.MEDIAPLAYER_STATE.READY) {
+		    
+			// Once the video is stopped, ended or ready, music restarts and the play icon shows
+			// again; the isPlaying check keeps Play from restarting it every frame.
+			if (!GameObject.Find ("Audio Source").GetComponent<AudioSource> ().isPlaying) {
+				GameObject.Find ("Audio Source").GetComponent<AudioSource> ().Play ();
+				//改变图标的颜色
+				this.GetComponent<SpriteRenderer> ().enabled = true;
+			}
+		}
+	}
+}
