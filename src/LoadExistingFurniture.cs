@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
 using System;
-using Assets.Scripts;
 
 /// <summary>
 /// Recreates stored furniture from the "furniturePosition" field of TextureBateData, then starts
