@@ -125,7 +125,8 @@ public class PictureLoad : MonoBehaviour {
 							loadHuaBan(a.GetChild(i),_dataClass.PictureData[ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["artworkid"].ToString()] as Texture,ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["frameid"].ToString(),ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["artworkid"].ToString(),ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["artworkType"].ToString());
 						}
 					}
-				} else {
+				} else if (!_dataClass.TemporaryPhotoFrameData.ContainsKey ("null"+i)) {
+					// An empty slot is listed once; loading the hall again finds it listed.
 					Debug.Log ("null"+i);
 					_dataClass.PicList.Add("null"+i);
 					_dataClass.TemporaryPhotoFrameData.Add("null"+i,"");

@@ -70,7 +70,7 @@ namespace UnityEngine
         internal void AfterClone() { shared = (Material[])Shared.Clone(); instanced = false; }
 
         public Bounds bounds => Engine.WorldBox(transform, center, size);
-        public override string ToString() => string.Join(" | ", Shared.Select(m => m.ToString()));
+        public override string ToString() => GetType().Name + " " + string.Join(" | ", Shared.Select(m => m.ToString()));
     }
 
     public class MeshRenderer : Renderer { }
@@ -83,6 +83,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60;
+        public override string ToString() => "Camera fieldOfView=" + fieldOfView;
 
         public static Camera main
         {

@@ -142,8 +142,9 @@ namespace UnityEngine
         // Like Unity, an exception in a script is logged and the loop goes on.
         internal static void LogException(Exception e)
         {
-            string at = e.StackTrace?.Split('\n').FirstOrDefault()?.Trim() ?? "";
-            Print(e.GetType().Name + ": " + e.Message + " " + at);
+            var frames = new System.Diagnostics.StackTrace(e).GetFrames();
+            MethodBase at = frames.Select(f => f.GetMethod()).FirstOrDefault(m => m?.DeclaringType?.Assembly.GetName().Name == "Assembly-CSharp") ?? frames.FirstOrDefault()?.GetMethod();
+            Print(e.GetType().Name + ": " + e.Message + (at == null ? "" : " at " + at.DeclaringType?.Name + "." + at.Name));
         }
 
         static void Send(GameObject go, string method, params object[] args)
