@@ -15,9 +15,13 @@ public class InitMacroClass : MonoBehaviour {
         Debug.Log("and");
         _dataClass.Terrace = "android"; 
 #elif UNITY_IPHONE||UNITY_IOS
-        abstraceClass=InterfaceFactory.InterfaceInstance("Ios");
+        abstraceClass=InterfaceFactory.InterfaceInstance("IOS");
         Debug.Log("ios");
         _dataClass.Terrace = "ios"; 
+#elif UNITY_WEBGL
+        abstraceClass=InterfaceFactory.InterfaceInstance("Web");
+        Debug.Log("web");
+        _dataClass.Terrace = "webgl"; 
 #elif UNITY_STANDALONE_WIN
         abstraceClass=InterfaceFactory.InterfaceInstance("Window");
         Debug.Log("window");
