@@ -67,9 +67,8 @@ public class FurnitureEvent : MonoBehaviour
 	/// <param name="gameO">Game o.</param>
 	void InstDicWithin (object gameO)
 	{
-		// g is replaced by FigurePos only on first setup; a cached prefab that already has
-		// FurnitureControl keeps this empty object as the reference point.
-		GameObject g = new GameObject();
+		// Every piece, the first or a cached one, is placed near FigurePos.
+		GameObject g = GameObject.Find ("FigurePos");
 		jiaju = GameObject.Find("TemporaryFurniture");
 		//实例化出来的物体添加在DataClass的存储数据中-
 		_dataClass.PresentObject = null;
@@ -78,8 +77,6 @@ public class FurnitureEvent : MonoBehaviour
 		// instance inherits them.
 		if (GO.GetComponent<FurnitureControl>() == null)
 		{   
-	    	
-			g = GameObject.Find ("FigurePos");
 			GO.transform.position = g.transform.position;
 			//组件关联
 	        Debug.Log("__________________");

@@ -1,0 +1,124 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class FurnishTests : Play
+{
+    static string TextureOf(Transform piece) => piece.GetComponent<Renderer>().material.mainTexture.name;
+
+    [Fact]
+    public void WallAndFloorTexturesGoOnEveryPieceAndAreDownloadedOnce()
+    {
+        LoadHall();
+        Run("send Canvas loadWall W_04", "send Canvas loadFloor OS_01_floor03", "wait 0.1");
+        Transform wall = GameObject.Find("Wall").transform, floor = GameObject.Find("Floor").transform;
+        Assert.All(wall.Cast<Transform>(), p => Assert.Equal(("W_04.jpg", "W_04"), (TextureOf(p), p.GetComponent<testSaveName>().name)));
+        Assert.All(floor.Cast<Transform>(), p => Assert.Equal(("OS_01_floor03.jpg", "OS_01_floor03"), (TextureOf(p), p.GetComponent<testSaveName>().name)));
+        Assert.True(DataClass.Initialize().IsChangeFW);
+
+        Run("send Canvas loadWall W_03", "wait 0.1", "send Canvas loadWall W_04", "wait 0.1");
+        Assert.Single(ServerLog.ToString().Split('\n'), l => l.Contains("W_04.jpg"));
+        Assert.All(wall.Cast<Transform>(), p => Assert.Equal("W_04.jpg", TextureOf(p)));
+
+        // A texture the server lacks: the pieces get the download's placeholder and its name.
+        Run("send Canvas loadFloor OS_09", "wait 0.1");
+        Assert.All(floor.Cast<Transform>(), p => Assert.Equal(("?", "OS_09"), (TextureOf(p), p.GetComponent<testSaveName>().name)));
+    }
+
+    static Vector3 ScreenOf(GameObject piece) => Camera.main.WorldToScreenPoint(piece.transform.position + Vector3.up * 0.5f);
+
+    // A floor point away from FigurePos and the stored table.
+    static Vector3 FloorAway => Camera.main.WorldToScreenPoint(GameObject.Find("FigurePos").transform.position + new Vector3(1.5f, 0, -1.5f));
+
+    static void Tap(Vector3 screen) => Run($"mouse {screen.x} {screen.y}", "press", "wait 0.04", "release", "wait 0.04");
+
+    [Fact]
+    public void APlacedPieceTurnsMovesAndIsConfirmed()
+    {
+        LoadHall();
+        Run("send LoadData showButton", "send Perspective ChangePlayer", "send Canvas OnFurniture chair", "wait 1");
+        DataClass data = DataClass.Initialize();
+        GameObject chair = data.PresentObject;
+        Vector3 figure = GameObject.Find("FigurePos").transform.position;
+        Assert.Equal("TemporaryFurniture", chair.transform.parent.name);
+        Assert.NotNull(GameObject.Find("FirstPlayer"));
+        Assert.InRange(Vector3.Distance(chair.transform.position, figure), 0, 1.5f);
+        Assert.True(new Vector3(figure.x, figure.y + 8, figure.z) == Camera.main.transform.position);
+        Assert.Equal(90, Camera.main.transform.eulerAngles.x, 2);
+        Assert.Equal(1, chair.GetComponent<Renderer>().material.GetColor("_OutlineColor").a);
+        Assert.Null(GameObject.Find("LeftJoystick"));
+        Assert.NotNull(GameObject.Find("Delete"));
+
+        // Held and moved 40 pixels left: 8 degrees; dragged over the floor: it follows.
+        Vector3 at = ScreenOf(chair);
+        Run($"mouse {at.x} {at.y}", "press", "wait 0.1", $"mouse {at.x - 40} {at.y}", "wait 0.1");
+        Assert.Equal(8, chair.transform.eulerAngles.y, 1);
+        Run($"mouse {at.x - 100} {at.y - 40}", "wait 0.3", "release", "wait 0.1");
+        Assert.True(Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(at.x - 100, at.y - 40)), out RaycastHit hit));
+        Assert.Equal(chair, hit.collider.gameObject);
+        Assert.Same(chair, data.PresentObject);
+
+        // A short tap elsewhere ends editing; a tap on the piece selects it again.
+        Tap(FloorAway);
+        Assert.Null(data.PresentObject);
+        Assert.Null(chair.GetComponent<FurnitureControl>());
+        Assert.Equal(0, chair.GetComponent<Renderer>().material.GetColor("_OutlineColor").a);
+        Tap(ScreenOf(chair));
+        Assert.Same(chair, data.PresentObject);
+        Assert.NotNull(chair.GetComponent<FurnitureControl>());
+
+        Run("send Canvas NoFurniture", "wait 0.6");
+        Assert.True(GameObject.Find("CameraPos").transform.position == Camera.main.transform.position);
+        Assert.NotNull(GameObject.Find("LeftJoystick"));
+        Assert.Null(GameObject.Find("Delete"));
+        Assert.True(data.isFurniture);
+        Assert.Null(data.PresentObject);
+    }
+
+    [Fact]
+    public void EveryPlacementFindsAFreeSpotNearFigurePosAndTheSelectedOneCanGo()
+    {
+        LoadHall();
+        Vector3 figure = GameObject.Find("FigurePos").transform.position;
+        DataClass data = DataClass.Initialize();
+        for (int i = 0; i < 3; i++)
+        {
+            Run("send Canvas OnFurniture chair", "wait 0.1");
+            GameObject chair = data.PresentObject;
+            Assert.InRange(Vector3.Distance(chair.transform.position, figure), 0, 1.5f);
+            // Fewer than three colliders around it (the floor, the stored table, the chairs before), not counting itself.
+            Assert.InRange(Physics.OverlapSphere(chair.transform.position, chair.GetComponent<Renderer>().bounds.size.x).Count(c => c.gameObject != chair), 0, 2);
+            Run("send Canvas NoFurniture", "wait 0.1");
+        }
+        Assert.Single(ServerLog.ToString().Split('\n'), l => l.Contains("chair.assetbundle"));
+
+        Tap(ScreenOf(GameObject.Find("TemporaryFurniture").transform.GetChild(2).gameObject));
+        GameObject selected = data.PresentObject;
+        Run("send Canvas OnDeleteFurniture x", "wait 0.1");
+        Assert.False(selected);
+        Assert.Equal(2, GameObject.Find("TemporaryFurniture").transform.childCount);
+    }
+
+    [Fact]
+    public void TappingAStoredPieceSelectsItForEditing()
+    {
+        LoadHall();
+        Run("send Canvas OnFurniture chair", "wait 0.6", "send Canvas OnDeleteFurniture x", "wait 0.1");
+        GameObject table = GameObject.Find("table");
+        Tap(ScreenOf(table));
+        Assert.Same(table, DataClass.Initialize().PresentObject);
+        Assert.NotNull(table.GetComponent<FurnitureControl>());
+    }
+
+    [Fact]
+    public void FurnitureRotatingEventTurnsThePieceADegreeAPixel()
+    {
+        Scene("Turn", "[{\"name\":\"Piece\",\"components\":{\"FurnitureRotatingEvent\":{}}}]");
+        Transform piece = GameObject.Find("Piece").transform;
+        DataClass.Initialize().PresentObject = piece.gameObject;
+        Run("mouse 100 100", "press", "wait 0.04");
+        float before = piece.eulerAngles.y;
+        Run("mouse 90 100", "wait 0.04", "release", "wait 0.04");
+        Assert.Equal(10, piece.eulerAngles.y - before, 1);
+    }
+}
