@@ -83,6 +83,7 @@ public class InitInterface : MonoBehaviour {
             eventHandler.addEventHandler("AddPicture", pictureEvent.AddPicture);
             eventHandler.addEventHandler("OnChangePicture", pictureEvent.OnChangePicture);
             eventHandler.addEventHandler("DelNullHuaban", pictureEvent.DelNullHuaban);
+            eventHandler.addEventHandler("showNullPicture", pictureEvent.ShowNullPicture);
             eventHandler.addEventHandler("ChangePhotoFrame", photoFrameEvent.ChangePhotoFrame);
             eventHandler.addEventHandler("loadWall",changeWallEvent.loadWall);
             eventHandler.addEventHandler("loadFloor",changeFloorEvent.loadFloor);

@@ -67,7 +67,7 @@ public class PictureEvent : MonoBehaviour
 			_dataClass.PicList [i] = data [0];
 			_dataClass.TemporaryPhotoFrameData [_dataClass.PresentHuaBan.name] = data [1];
 			if (_dataClass.TemporaryPhotoFrameData.ContainsKey (_dataClass.PresentHuaBan.name)) {
-				loadHuaBan (_dataClass.PresentHuaBan.transform, _dataClass.PictureData [data [0]], _dataClass.TemporaryPhotoFrameData [_dataClass.PresentHuaBan.name].ToString (), data [0], data [2]);
+				loadHuaBan (_dataClass.PresentHuaBan.transform, _dataClass.PictureData [data [0]], _dataClass.TemporaryPhotoFrameData [data [0]].ToString (), data [0], data [2]);
 
 				loadHuaBan (h.transform, _dataClass.PictureData [_dataClass.PresentHuaBan.name], _dataClass.TemporaryPhotoFrameData [_dataClass.PresentHuaBan.name].ToString (), _dataClass.PresentHuaBan.name, data [2]);
 
@@ -176,7 +176,8 @@ public class PictureEvent : MonoBehaviour
 		yield return www1;
 		//添加新的数据
 		_dataClass.PictureData.Add (data [0], www1.texture);
-		_dataClass.PicList.Add (data [0]);
+		// The artwork takes the empty board's slot.
+		_dataClass.PicList [_dataClass.PicList.IndexOf (_dataClass.PresentHuaBan.name)] = data [0];
 		//遍历画板		
 		for (int i = 0; i < _dataClass.TextureObj.childCount; i++) {
 			// Only the TextureObj child at the current board's position gets the new artwork.

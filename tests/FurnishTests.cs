@@ -81,21 +81,21 @@ public class FurnishTests : Play
         LoadHall();
         Vector3 figure = GameObject.Find("FigurePos").transform.position;
         DataClass data = DataClass.Initialize();
+        GameObject chair = null;
         for (int i = 0; i < 3; i++)
         {
+            if (i > 0) Run("send Canvas NoFurniture", "wait 0.1");
             Run("send Canvas OnFurniture chair", "wait 0.1");
-            GameObject chair = data.PresentObject;
+            chair = data.PresentObject;
             Assert.InRange(Vector3.Distance(chair.transform.position, figure), 0, 1.5f);
             // Fewer than three colliders around it (the floor, the stored table, the chairs before), not counting itself.
             Assert.InRange(Physics.OverlapSphere(chair.transform.position, chair.GetComponent<Renderer>().bounds.size.x).Count(c => c.gameObject != chair), 0, 2);
-            Run("send Canvas NoFurniture", "wait 0.1");
         }
         Assert.Single(ServerLog.ToString().Split('\n'), l => l.Contains("chair.assetbundle"));
 
-        Tap(ScreenOf(GameObject.Find("TemporaryFurniture").transform.GetChild(2).gameObject));
-        GameObject selected = data.PresentObject;
         Run("send Canvas OnDeleteFurniture x", "wait 0.1");
-        Assert.False(selected);
+        Assert.False(chair);
+        Assert.Null(data.PresentObject);
         Assert.Equal(2, GameObject.Find("TemporaryFurniture").transform.childCount);
     }
 

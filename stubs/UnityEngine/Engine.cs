@@ -144,7 +144,9 @@ namespace UnityEngine
         {
             var frames = new System.Diagnostics.StackTrace(e).GetFrames();
             MethodBase at = frames.Select(f => f.GetMethod()).FirstOrDefault(m => m?.DeclaringType?.Assembly.GetName().Name == "Assembly-CSharp") ?? frames.FirstOrDefault()?.GetMethod();
-            Print(e.GetType().Name + ": " + e.Message + (at == null ? "" : " at " + at.DeclaringType?.Name + "." + at.Name));
+            string where = at == null ? "" : at.DeclaringType?.Name.StartsWith("<") == true
+                ? at.DeclaringType.DeclaringType?.Name + "." + at.DeclaringType.Name.Split('<', '>')[1] : at.DeclaringType?.Name + "." + at.Name;
+            Print(e.GetType().Name + ": " + e.Message + (at == null ? "" : " at " + where));
         }
 
         static void Send(GameObject go, string method, params object[] args)

@@ -1,0 +1,116 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class PictureTests : Play
+{
+    static void Click(GameObject board)
+    {
+        Vector3 at = Camera.main.WorldToScreenPoint(board.transform.position);
+        Run($"mouse {at.x} {at.y}", "press", "wait 0.04", "release", "wait 1.1");
+    }
+
+    static GameObject Board(string parent, string name) =>
+        GameObject.Find(parent).transform.Cast<Transform>().First(t => t.name == name).gameObject;
+
+    static string[] Corners(GameObject board) =>
+        board.transform.GetChild(0).Cast<Transform>().Where(t => t.childCount > 0).Select(t => t.GetChild(0).name).ToArray();
+
+    [Fact]
+    public void AClickOnABoardMakesItCurrentAndOpensTheOwnersOrVisitorsMenu()
+    {
+        LoadHall();
+        DataClass data = DataClass.Initialize();
+        Transform picMenu = GameObject.Find("PicMenu").transform, picMenu1 = GameObject.Find("PicMenu1").transform;
+        float down = picMenu.position.y;
+        GameObject a1 = GameObject.Find("a1");
+        Click(a1);
+        Assert.Same(a1, data.PresentHuaBan);
+        Assert.True(a1.transform.GetChild(1).position == GameObject.Find("Capsule").transform.position);
+        Assert.Equal(down + Screen.height / 12, picMenu.position.y);
+        Assert.True(Component<Button>("Derivatives").interactable);
+        Assert.False(Component<Button>("DelPic").interactable);
+        Run("send Canvas PicMenuClose x", "wait 0.6");
+        Assert.Equal(down, picMenu.position.y);
+
+        data.IsMy = false;
+        Click(GameObject.Find("a2"));
+        Assert.Equal(down + Screen.height / 12, picMenu1.position.y);
+        Assert.False(Component<Button>("Derivatives1").interactable);
+        Run("send Canvas PicMenuClose x", "wait 0.6");
+        Assert.Equal(down, picMenu1.position.y);
+
+        // A click that lands in one of the four menu areas (here the left one) does not choose the board.
+        Camera.main.transform.position = new Vector3(-1.5f, 3.26f, 1.5f);
+        Vector3 at = Camera.main.WorldToScreenPoint(a1.transform.position);
+        Assert.True(data.rects[1].Contains(new Vector2(at.x, Screen.height - at.y)));
+        Click(a1);
+        Assert.Equal("a2", data.PresentHuaBan.name);
+    }
+
+    [Fact]
+    public void PicturesAreSwappedDownloadedAddedAndRemoved()
+    {
+        LoadHall();
+        DataClass data = DataClass.Initialize();
+        Click(GameObject.Find("a1"));
+        Run("send Canvas OnChangePicture a3|95|img", "wait 0.6");
+        // Already on the wall: the two boards swap, each slot keeping the frame data the swap gives it.
+        Assert.Equal(new[] { "a3", "a2", "a1", "v1", "null4" }, data.PicList);
+        Assert.Equal(("94", "95"), ((string)data.TemporaryPhotoFrameData["a3"], (string)data.TemporaryPhotoFrameData["a1"]));
+        Assert.True(Board("TemporaryPicture", "a3").transform.position == GameObject.Find("Slot0").transform.position);
+        Assert.All(Corners(Board("TemporaryPicture", "a3")), c => Assert.Equal("F_os_01_Angle(Clone)", c));
+        Assert.All(Corners(Board("TemporaryPicture", "a1")), c => Assert.Equal("F_os_02_Angle(Clone)", c));
+
+        // Not on the wall: looked up on the server, then its image.
+        Click(GameObject.Find("a2"));
+        Run("send Canvas OnChangePicture a4|94|img", "wait 0.6");
+        Assert.Contains("artwork?artworkid=a4", ServerLog.ToString());
+        Assert.Equal("a4", data.PicList[1]);
+        Assert.Equal(90, Board("TemporaryPicture", "a4").transform.GetChild(0).GetComponent<Renderer>().material.mainTexture.width);
+        Assert.True(Board("TemporaryPicture", "a4").transform.position == GameObject.Find("Slot1").transform.position);
+
+        Run("send Canvas Editor", "wait 0.1");
+        Assert.Contains("[android] OpenButton(\"测试！\")", Printed);
+        GameObject empty = GameObject.Find("null4");
+        Assert.Equal("NullHuaBan", empty.transform.parent.name);
+        Assert.Equal(4, empty.transform.GetChild(0).childCount);
+        Click(empty);
+        Run("send Canvas AddPicture a5|img", "wait 0.6");
+        Assert.Equal("a5", data.PicList[4]);
+        Assert.True(Board("TemporaryPicture", "a5").transform.position == GameObject.Find("Slot4").transform.position);
+
+        Click(Board("TemporaryPicture", "a4"));
+        Run("send Canvas OnDelPicture", "wait 0.1");
+        Assert.Null(data.PicList[1]);
+        Assert.Equal("NullHuaBan", Board("NullHuaBan", "a4").transform.parent.name);
+        Run("send Canvas DelNullHuaban x", "wait 0.1");
+        Assert.Equal(0, GameObject.Find("NullHuaBan").transform.childCount);
+
+        Click(GameObject.Find("v1"));
+        Run("send Canvas ToWatch", "wait 0.7");
+        Assert.True(GameObject.Find("v1").transform.GetChild(1).position == GameObject.Find("Capsule").transform.position);
+    }
+
+    [Fact]
+    public void AFrameIsDownloadedOnceAndGoesOnTheChosenBoardOrOnEveryBoard()
+    {
+        LoadHall();
+        Click(GameObject.Find("a1"));
+        Run("send Canvas PicMenuClose x", "send Canvas ChangePhotoFrame F_os_02|95|img", "wait 0.6");
+        Transform rebuilt = GameObject.Find("TemporaryPicture").transform;
+        Assert.Equal(new[] { "a1" }, rebuilt.Cast<Transform>().Select(t => t.name));
+        Assert.Equal(new[] { "up", "Down", "Left", "Right" }, rebuilt.GetChild(0).GetChild(0).Cast<Transform>().Select(t => t.name));
+        Assert.All(Corners(rebuilt.GetChild(0).gameObject), c => Assert.Equal("F_os_02_Angle(Clone)", c));
+        Assert.Null(DataClass.Initialize().PresentHuaBan);
+
+        int downloads = ServerLog.ToString().Split('\n').Count(l => l.Contains("F_os_02/F_os_02.assetbundle"));
+        Run("send Canvas ChangePhotoFrame F_os_02|95|img", "wait 0.6");
+        Assert.Equal(new[] { "a1", "a2", "a3", "v1" }, rebuilt.Cast<Transform>().Select(t => t.name));
+        Assert.All(rebuilt.Cast<Transform>(), b => Assert.All(Corners(b.gameObject), c => Assert.Equal("F_os_02_Angle(Clone)", c)));
+        Assert.All(GameObject.Find("Picture").transform.Cast<Transform>(), b => Assert.False(b.gameObject.activeSelf));
+        Assert.Equal("95", DataClass.Initialize().TemporaryPhotoFrameData["v1"]);
+        Assert.Equal(downloads, ServerLog.ToString().Split('\n').Count(l => l.Contains("F_os_02/F_os_02.assetbundle")));
+    }
+}
