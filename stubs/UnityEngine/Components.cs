@@ -70,7 +70,7 @@ namespace UnityEngine
         internal void AfterClone() { shared = (Material[])Shared.Clone(); instanced = false; }
 
         public Bounds bounds => Engine.WorldBox(transform, center, size);
-        public override string ToString() => GetType().Name + " " + string.Join(" | ", Shared.Select(m => m.ToString()));
+        public override string ToString() => GetType().Name + (enabled ? " " : " (disabled) ") + string.Join(" | ", Shared.Select(m => m.ToString()));
     }
 
     public class MeshRenderer : Renderer { }
