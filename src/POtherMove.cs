@@ -23,6 +23,8 @@ public class POtherMove : MonoBehaviour
         others = ToolFile.JsonDeserializeDics(PPlayerInfo.other);
         if (others.ContainsKey("object"))
             o = ToolFile.JsonDeserializeList(ToolFile.JsonSerialize(others["object"]));
+        // The visitors online: the others the server lists, and this one.
+        PeopleOnLine.size = o.Count + 1;
 
         //接收
         for (int i = 0; i < o.Count; i++)
