@@ -29,6 +29,8 @@ public abstract class Play : IDisposable
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 if (f.FieldType == t) f.SetValue(null, null);
         PlayerPrefs.DeleteAll();
+        TargetPosition.isFinding = false;
+        BrockInfo.myPosition = Vector3.zero;
         UrlPath.ServerUrl = "http://localhost:1/";
         Console.SetOut(output);
     }
