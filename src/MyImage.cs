@@ -34,12 +34,15 @@ public class MyImage : Image {
         // j starts at the last vertex so the first edge closes the polygon back to vertex 0.
         var j = polyPoints.Length - 1;
         var inside = false;
+        // Each vertex is offset by the object's world position before it is compared with p.
+        for (var k = 0; k < polyPoints.Length; k++)
+        {
+            polyPoints[k].x += this.transform.position.x;
+            polyPoints[k].y += this.transform.position.y;
+        }
         // Even-odd rule: each edge crossed by a ray going to the right of p flips inside.
         for (var i = 0; i < polyPoints.Length; j = i++)
         {
-            // Each vertex is offset by the object's world position before it is compared with p.
-            polyPoints[i].x += this.transform.position.x;
-            polyPoints[i].y += this.transform.position.y;
             // The division is reached only when the two y values differ, because the preceding
             // test needs p.y to lie between them.
             if (((polyPoints[i].y <= p.y && p.y < polyPoints[j].y) ||
