@@ -53,7 +53,6 @@ namespace UnityEngine
         Material[] Shared => shared ??= new[] { new Material(name) };
 
         public Material sharedMaterial { get => Shared[0]; set => Shared[0] = value; }
-        public Material[] sharedMaterials => (Material[])Shared.Clone();
 
         // The object's own copies, made on first use as Unity does; sharedMaterial then returns the copy too.
         public Material material { get => materials[0]; }
