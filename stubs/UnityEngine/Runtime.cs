@@ -32,10 +32,9 @@ namespace UnityEngine
         public static bool GetKey(string key) => held.Contains(key);
         public static bool GetKeyUp(string key) => up.Contains(key);
         public static bool GetButton(string button) => button == "Jump" && held.Contains("space");
-        public static float GetAxis(string axis) => axis == "Vertical" ? Axis("w", "s", "up", "down")
-            : axis == "Horizontal" ? Axis("d", "a", "right", "left") : 0;
-        static float Axis(string pos, string neg, string pos2, string neg2) =>
-            (held.Contains(pos) || held.Contains(pos2) ? 1 : 0) - (held.Contains(neg) || held.Contains(neg2) ? 1 : 0);
+        // The vertical axis follows w/s and the up/down arrows, without smoothing.
+        public static float GetAxis(string axis) => axis != "Vertical" ? 0 :
+            (held.Contains("w") || held.Contains("up") ? 1 : 0) - (held.Contains("s") || held.Contains("down") ? 1 : 0);
         public static int touchCount => touches.Length;
         public static Touch GetTouch(int index) => touches[index];
 
