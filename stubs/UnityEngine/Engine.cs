@@ -54,6 +54,7 @@ namespace UnityEngine
             pendingDestroy.Clear();
             touching.Clear();
             mouseTarget = null;
+            pendingLevel = null;
             Application.loadedLevelName = name;
             loading = true;
             try { scenes[name](); }
@@ -87,12 +88,7 @@ namespace UnityEngine
             StepInvokes();
             foreach (Object o in pendingDestroy.ToArray()) DestroyNow(o);
             pendingDestroy.Clear();
-            if (pendingLevel != null)
-            {
-                string level = pendingLevel;
-                pendingLevel = null;
-                LoadScene(level);
-            }
+            if (pendingLevel != null) LoadScene(pendingLevel);
         }
 
         // What a host sets: pointer, buttons, keys and touches take effect from the next frame.
