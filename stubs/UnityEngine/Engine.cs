@@ -99,17 +99,8 @@ namespace UnityEngine
         public static void Touch(params Vector2[] points) => Input.pendingTouches = points;
 
         // Depth first, roots in the order they were made; inactive subtrees are skipped when asked.
-        public static IEnumerable<GameObject> SceneObjects(bool activeOnly)
-        {
-            var stack = new Stack<GameObject>(roots.AsEnumerable().Reverse());
-            while (stack.Count > 0)
-            {
-                GameObject go = stack.Pop();
-                if (go.destroyed || activeOnly && !go.activeSelf) continue;
-                yield return go;
-                for (int i = go.transform.childCount - 1; i >= 0; i--) stack.Push(go.transform.GetChild(i).gameObject);
-            }
-        }
+        public static IEnumerable<GameObject> SceneObjects(bool activeOnly) =>
+            roots.ToArray().SelectMany(root => SceneObjectsUnder(root, activeOnly));
 
         internal static GameObject FindIn(GameObject root, string name, bool activeOnly) =>
             SceneObjectsUnder(root, activeOnly).FirstOrDefault(go => go.name == name);
