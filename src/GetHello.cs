@@ -51,10 +51,10 @@ public class GetHello : MonoBehaviour {
             {
                 // The newest entry is the last one. senduserId, serialized, must equal a scene
                 // object's name that has an OtherUser component.
-                if (last != GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name + "just greeted you!")
+                if (last != GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name + " just greeted you!")
                 {
-                    myText.transform.GetChild(1).GetChild(1).GetComponent<UnityEngine.UI.Text>().text = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name + "just greeted you!";
-                    last = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name + "just greeted you!";
+                    myText.transform.GetChild(1).GetChild(1).GetComponent<UnityEngine.UI.Text>().text = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name + " just greeted you!";
+                    last = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name + " just greeted you!";
                     myText.GetComponent<DesMassage>().t = 0;
                     men = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count - 1]))["senduserId"]));
                     myText.gameObject.SetActive(true);

@@ -56,8 +56,8 @@ public class SaveData : MonoBehaviour
     }
 
     /// <summary>
-    /// Tells the host app how the last save went: SaveOk with the hall's id, or SaveFailure with the
-    /// error.
+    /// Tells the host app how the last save went: SaveOk with PavilionID, the expo's id, or SaveFailure
+    /// with the error.
     /// </summary>
     public static void ReportMobile()
     {

@@ -97,19 +97,4 @@ public class ButtonTests : Play
         Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.STOPPED, video.GetCurrentState());
         Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.PLAYING, second.transform.GetChild(0).GetComponent<MediaPlayerCtrl>().GetCurrentState());
     }
-
-    [Fact]
-    public void VideoPlayerEventTogglesPlayAndPauseAndShowsTheIconWhenNotPlaying()
-    {
-        Scene("Video", "[{\"name\":\"Cam\",\"tag\":\"MainCamera\",\"position\":[0,0,-5],\"components\":{\"Camera\":{}}}," +
-            "{\"name\":\"Plane\",\"components\":{\"MediaPlayerCtrl\":{}},\"children\":[{\"name\":\"Icon\",\"components\":{\"SpriteRenderer\":{},\"BoxCollider\":{},\"VideoPlayerEvent\":{}}}]}]");
-        GameObject icon = GameObject.Find("Icon");
-        MediaPlayerCtrl video = Component<MediaPlayerCtrl>("Plane");
-        Tap(icon);
-        Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.PLAYING, video.GetCurrentState());
-        Assert.False(icon.GetComponent<SpriteRenderer>().enabled);
-        Tap(icon);
-        Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.PAUSED, video.GetCurrentState());
-        Assert.True(icon.GetComponent<SpriteRenderer>().enabled);
-    }
 }

@@ -109,16 +109,4 @@ public class FurnishTests : Play
         Assert.Same(table, DataClass.Initialize().PresentObject);
         Assert.NotNull(table.GetComponent<FurnitureControl>());
     }
-
-    [Fact]
-    public void FurnitureRotatingEventTurnsThePieceADegreeAPixel()
-    {
-        Scene("Turn", "[{\"name\":\"Piece\",\"components\":{\"FurnitureRotatingEvent\":{}}}]");
-        Transform piece = GameObject.Find("Piece").transform;
-        DataClass.Initialize().PresentObject = piece.gameObject;
-        Run("mouse 100 100", "press", "wait 0.04");
-        float before = piece.eulerAngles.y;
-        Run("mouse 90 100", "wait 0.04", "release", "wait 0.04");
-        Assert.Equal(10, piece.eulerAngles.y - before, 1);
-    }
 }

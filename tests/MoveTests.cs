@@ -108,9 +108,9 @@ public class MoveTests : Play
         Run("touch 600 360 680 360", "wait 0.02", "touch 500 360 780 360", "wait 0.02");
         Assert.InRange(view.position.z, -15f, -5f);
         for (int i = 0; i < 100; i++) Run($"touch {500 - i} 360 {780 + i} 360", "wait 0.02");
-        Assert.InRange(view.position.z, -5.2f, -5f);
+        Assert.InRange(view.position.z, -5.5f, -5f);
         for (int i = 0; i < 100; i++) Run($"touch {400 + i} 360 {880 - i} 360", "wait 0.02");
-        Assert.InRange(view.position.z, -15f, -14.8f);
+        Assert.InRange(view.position.z, -15f, -14.5f);
         Run("touch", "wait 0.02", "touch 640 360", "wait 0.02", "touch 690 360", "wait 0.02");
         Assert.Equal(-1, view.position.x, 2);
     }

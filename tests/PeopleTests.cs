@@ -99,7 +99,7 @@ public class PeopleTests : Play
         Internationalization.inter = "en";
         Other("hello/send?userId=8&receiveuserId=7&type=1");
         Run("wait 3");
-        Assert.Equal("Bobjust greeted you!", Component<UnityEngine.UI.Text>("HelloText").text);
+        Assert.Equal("Bob just greeted you!", Component<UnityEngine.UI.Text>("HelloText").text);
         Internationalization.inter = null;
     }
 

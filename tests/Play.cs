@@ -68,12 +68,6 @@ public abstract class Play : IDisposable
 
     protected static T Component<T>(string objectName) where T : Component => GameObject.Find(objectName).GetComponent<T>();
 
-    protected static void Scene(string name, string json)
-    {
-        Engine.AddScene(name, () => ObjectTree.Scene(json));
-        Engine.LoadScene(name);
-    }
-
     [DllImport("libc")] static extern int dup(int fd);
     [DllImport("libc")] static extern int dup2(int fd, int fd2);
     [DllImport("libc")] static extern int creat(string path, int mode);

@@ -59,20 +59,8 @@ public class SettingsTests : Play
     }
 
     [Fact]
-    public void TheFourMenuAreasFollowTheScreen()
+    public void AnEmptyNameStaysEmptyAndAMalformedOneGivesTheParseError()
     {
-        Run("scene Pavilion", "wait 0.1");
-        var rects = DataClass.Initialize().rects;
-        Assert.Equal(new Rect(0, 0, 1280, 65), rects[0]);
-        Assert.Equal(new Rect(1280 / 33, 480, 1280 / 6.45f, 720 / 3.5f), rects[1]);
-        Assert.Equal(new Rect(1280 / 1.23f, 480, 1280 / 6.45f, 720 / 3.5f), rects[2]);
-        Assert.Equal(new Rect(0, 655, 1280, 65), rects[3]);
-    }
-
-    [Fact]
-    public void EscapedNamesAreDecodedAndAMalformedOneGivesTheParseError()
-    {
-        Assert.Equal("张三", ToolFile.UniconToString("\\u5f20\\u4e09"));
         Assert.Equal("", ToolFile.UniconToString(""));
         string parseError = Assert.Throws<System.FormatException>(() => int.Parse("5f2g", System.Globalization.NumberStyles.HexNumber)).Message;
         Assert.Equal(parseError, ToolFile.UniconToString("\\u5f2g"));

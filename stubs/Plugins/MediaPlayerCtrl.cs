@@ -6,7 +6,7 @@ using UnityEngine;
 public class MediaPlayerCtrl : MonoBehaviour
 {
     public enum MEDIAPLAYER_STATE { NOT_READY, READY, END, PLAYING, PAUSED, STOPPED }
-    public enum MEDIA_SCALE { SCALE_X_TO_Y, SCALE_Y_TO_X }
+    public enum MEDIA_SCALE { SCALE_Y_TO_X }
 
     public string m_strFileName;
     public MEDIA_SCALE m_ScaleValue;

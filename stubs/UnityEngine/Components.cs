@@ -165,7 +165,6 @@ namespace UnityEngine
         public bool isPlaying => playing && !(clip is null);
         public void Play() => playing = true;
         public void Pause() => playing = false;
-        public void Stop() => playing = false;
         public override string ToString() => "AudioSource clip=" + (clip is null ? "none" : clip.name) + " playing=" + isPlaying;
     }
 
@@ -189,7 +188,7 @@ namespace UnityEngine
                 if (d >= 0 && d < best)
                 {
                     best = d;
-                    hit = new RaycastHit { collider = c, point = ray.GetPoint(d), distance = d };
+                    hit = new RaycastHit { collider = c, point = ray.GetPoint(d) };
                 }
             }
             return best < float.MaxValue;

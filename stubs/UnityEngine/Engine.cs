@@ -127,14 +127,7 @@ namespace UnityEngine
         }
 
         // Like Unity, an exception in a script is logged and the loop goes on.
-        internal static void LogException(Exception e)
-        {
-            var frames = new System.Diagnostics.StackTrace(e).GetFrames();
-            MethodBase at = frames.Select(f => f.GetMethod()).FirstOrDefault(m => m?.DeclaringType?.Assembly.GetName().Name == "Assembly-CSharp") ?? frames.FirstOrDefault()?.GetMethod();
-            string where = at == null ? "" : at.DeclaringType?.Name.StartsWith("<") == true
-                ? at.DeclaringType.DeclaringType?.Name + "." + at.DeclaringType.Name.Split('<', '>')[1] : at.DeclaringType?.Name + "." + at.Name;
-            Print(e.GetType().Name + ": " + e.Message + (at == null ? "" : " at " + where));
-        }
+        internal static void LogException(Exception e) => Print(e.GetType().Name + ": " + e.Message);
 
         static void Send(GameObject go, string method, params object[] args)
         {

@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary }
 
     public struct Touch
     {
@@ -79,7 +79,7 @@ namespace UnityEngine
         public static int height { get; internal set; } = 720;
     }
 
-    public enum CursorLockMode { None, Locked, Confined }
+    public enum CursorLockMode { None, Locked }
 
     public static class Cursor
     {
@@ -157,12 +157,11 @@ namespace UnityEngine
 
     public class AndroidJavaObject : IDisposable
     {
-        readonly string javaName;
-        public AndroidJavaObject(string className, params object[] args) { javaName = className; }
+        public AndroidJavaObject(string className, params object[] args) { }
         public void Call(string methodName, params object[] args) =>
             Engine.Print("[android] " + methodName + "(" + string.Join(", ", args.Select(Engine.Quote)) + ")");
         public T GetStatic<T>(string fieldName) where T : AndroidJavaObject =>
-            (T)new AndroidJavaObject(javaName + "." + fieldName);
+            (T)new AndroidJavaObject(fieldName);
         public void Dispose() { }
     }
 
