@@ -47,6 +47,8 @@ public class LoadMusic : MonoBehaviour  {
         audio.playOnAwake = true;
         audio.loop = true;
         audio.Play();
+        GameObject.Find("OnLine").GetComponent<PavTest>().Ha();//调用展馆场景中的内容
+        GameObject.Find("OnLine").GetComponent<PPlayerInfo>().MyStart();//调用展馆场景中的内容
     }
 
     public void PlayMusic(string str)

@@ -41,6 +41,20 @@ public class PeopleTests : Play
     }
 
     [Fact]
+    public void AVisitorComingBackIntoTheHallSendsThePoseAndSeesTheOthersAgain()
+    {
+        LoadHall();
+        Other("position?userId=8&expoId=1001&type=2&position=1,0,2,0,90,0,f,2,ok,Eve,end");
+        Run("wait 3.1");
+        int sent = ServerLog.ToString().Split("position?userId=7&expoId=1001&type=2").Length;
+        LoadHall();
+        Run("wait 3.1");
+        Assert.True(ServerLog.ToString().Split("position?userId=7&expoId=1001&type=2").Length > sent);
+        Assert.NotNull(GameObject.Find("8"));
+        Assert.Equal("在线人数\n2", Component<UnityEngine.UI.Text>("PeopleOnLine").text);
+    }
+
+    [Fact]
     public void EachReplyEntrySpawnsAManOrAWomanByItsNameOrIsSkipped()
     {
         Run("scene Pavilion", "wait 0.1");
