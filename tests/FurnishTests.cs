@@ -58,14 +58,11 @@ public class FurnishTests : Play
         Assert.Equal(chair, hit.collider.gameObject);
         Assert.Same(chair, data.PresentObject);
 
-        // A short tap elsewhere ends editing; a tap on the piece selects it again.
+        // A short tap elsewhere ends editing.
         Tap(FloorAway);
         Assert.Null(data.PresentObject);
         Assert.Null(chair.GetComponent<FurnitureControl>());
         Assert.Equal(0, chair.GetComponent<Renderer>().material.GetColor("_OutlineColor").a);
-        Tap(ScreenOf(chair));
-        Assert.Same(chair, data.PresentObject);
-        Assert.NotNull(chair.GetComponent<FurnitureControl>());
 
         Run("send Canvas NoFurniture", "wait 0.6");
         Assert.True(GameObject.Find("CameraPos").transform.position == Camera.main.transform.position);
@@ -73,6 +70,21 @@ public class FurnishTests : Play
         Assert.Null(GameObject.Find("Delete"));
         Assert.True(data.isFurniture);
         Assert.Null(data.PresentObject);
+    }
+
+    [Fact]
+    public void APieceTappedAgainIsSelectedWithTheHeadingItWasGiven()
+    {
+        LoadHall();
+        Run("send Canvas OnFurniture sofa", "wait 1");
+        GameObject sofa = DataClass.Initialize().PresentObject;
+        Vector3 at = ScreenOf(sofa);
+        Run($"mouse {at.x} {at.y}", "press", "wait 0.1", $"mouse {at.x - 80} {at.y}", "wait 0.1", "release", "wait 0.1");
+        Tap(FloorAway);
+        Tap(ScreenOf(sofa));
+        Assert.Same(sofa, DataClass.Initialize().PresentObject);
+        Assert.NotNull(sofa.GetComponent<FurnitureControl>());
+        Assert.Equal(16, sofa.transform.eulerAngles.y, 1);
     }
 
     [Fact]
@@ -88,7 +100,7 @@ public class FurnishTests : Play
             Run("send Canvas OnFurniture chair", "wait 0.1");
             chair = data.PresentObject;
             Assert.InRange(Vector3.Distance(chair.transform.position, figure), 0, 1.5f);
-            // Fewer than three colliders around it (the floor, the stored table, the chairs before), not counting itself.
+            // Fewer than three colliders around it (the floor and the chairs before), not counting itself.
             Assert.InRange(Physics.OverlapSphere(chair.transform.position, chair.GetComponent<Renderer>().bounds.size.x).Count(c => c.gameObject != chair), 0, 2);
         }
         Assert.Single(ServerLog.ToString().Split('\n'), l => l.Contains("chair.assetbundle"));

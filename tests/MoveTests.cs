@@ -60,7 +60,10 @@ public class MoveTests : Play
     public void TheStreetMapPansAgainstADragWithinItsLimitsAndATapSetsTheWalk()
     {
         StartServer();
-        Run("scene Block", "user 7 Alice m 798", "wait 0.1", "send Message MyStart", "wait 0.2", "send DrawJoy Draw");
+        Run("scene Block", "user 7 Alice m 798", "wait 0.1", "send Message MyStart", "wait 0.2");
+        // While the map is closed a tap on the street sets no walk.
+        Run("mouse 700 200", "press", "wait 0.04", "release", "wait 0.1", "send DrawJoy Draw");
+        Assert.False(TargetPosition.isFinding);
         Transform map = Find("MapCamera"), player = Find("FirstPlayer");
         Assert.NotNull(GameObject.Find("MapPanel"));
         Assert.Null(GameObject.Find("LeftJoystick"));

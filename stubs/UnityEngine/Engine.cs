@@ -74,14 +74,12 @@ namespace UnityEngine
             Time.time += FrameTime;
             Time.frameCount++;
             Input.NextFrame();
-            MonoBehaviour[] behaviours = SceneObjects(true).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToArray();
-            foreach (MonoBehaviour b in behaviours)
-                if (!b.started && b.enabled && Alive(b)) { b.started = true; Call(b, "Start"); }
-            foreach (MonoBehaviour b in behaviours)
+            foreach (MonoBehaviour b in StartNew())
                 if (b.started && b.enabled && Alive(b)) Call(b, "FixedUpdate");
             Triggers();
             MouseEvents();
-            foreach (MonoBehaviour b in behaviours)
+            // As in Unity, a behaviour added or woken by the input events gets Start and Update this frame.
+            foreach (MonoBehaviour b in StartNew())
                 if (b.started && b.enabled && Alive(b)) Call(b, "Update");
             WWW.WaitPending();
             StepRoutines();
@@ -89,6 +87,14 @@ namespace UnityEngine
             foreach (Object o in pendingDestroy.ToArray()) DestroyNow(o);
             pendingDestroy.Clear();
             if (pendingLevel != null) LoadScene(pendingLevel);
+        }
+
+        static MonoBehaviour[] StartNew()
+        {
+            MonoBehaviour[] behaviours = SceneObjects(true).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToArray();
+            foreach (MonoBehaviour b in behaviours)
+                if (!b.started && b.enabled && Alive(b)) { b.started = true; Call(b, "Start"); }
+            return behaviours;
         }
 
         // What a host sets: pointer, buttons, keys and touches take effect from the next frame.
