@@ -350,6 +350,7 @@ public class ButtonEvent : MonoBehaviour
     public void IsMy(string IsMy)
     {
         _dataClass = DataClass.Initialize();
+        _dataClass.IsMy = IsMy.Equals("true");
         if (_dataClass.IsMy)
         {
             Menu1.SetActive(false);

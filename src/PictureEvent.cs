@@ -144,8 +144,8 @@ public class PictureEvent : MonoBehaviour
 			}
 		}
 		Debug.Log (ToolFile.JsonSerialize (_dataClass.PicList));
-		// A new artwork starts with the default frame "F_os_01".
-		_dataClass.TemporaryPhotoFrameData.Add (data [0], "F_os_01");
+		// A new artwork starts with the default frame "F_os_01", id 94.
+		_dataClass.TemporaryPhotoFrameData.Add (data [0], "F_os_01|94");
 		loadHuaBan (_dataClass.PresentHuaBan.transform, _dataClass.PictureData [data [0]], "F_os_01|94", data [0], data [2]);
 		InitInterface init = GameObject.Find ("Initialize").GetComponent<InitInterface> ();
 		//加载成功后卸载资源
@@ -176,12 +176,13 @@ public class PictureEvent : MonoBehaviour
 		yield return www1;
 		//添加新的数据
 		_dataClass.PictureData.Add (data [0], www1.texture);
-		// The artwork takes the empty board's slot.
-		_dataClass.PicList [_dataClass.PicList.IndexOf (_dataClass.PresentHuaBan.name)] = data [0];
+		_dataClass.PicAuthorization.Add (data [0], data [1]);
 		//遍历画板		
 		for (int i = 0; i < _dataClass.TextureObj.childCount; i++) {
-			// Only the TextureObj child at the current board's position gets the new artwork.
+			// Only the TextureObj child at the current board's position gets the new artwork, and
+			// its slot.
 			if (_dataClass.TextureObj.GetChild (i).transform.position == _dataClass.PresentHuaBan.transform.position) {
+				_dataClass.PicList [i] = data [0];
 				loadHuaBan (_dataClass.PresentHuaBan.transform,
 					_dataClass.PictureData [data [0]],
 					_dataClass.TemporaryPhotoFrameData [_dataClass.PicList [0]].ToString (),
@@ -207,10 +208,11 @@ public class PictureEvent : MonoBehaviour
 		_dataClass.IsChangePicture = true;
 		//对指定长度的对象重新赋值
 		Debug.Log (_dataClass.PicList.IndexOf (_dataClass.PresentHuaBan.name));
-		// The slot is set to null, not removed, so the other boards keep their PicList indices.
-		_dataClass.PicList [_dataClass.PicList.IndexOf (_dataClass.PresentHuaBan.name)] = null; 
+		// The slot is marked empty ("null" and its index, as an empty slot at load), not removed, so
+		// the other boards keep their PicList indices.
+		_dataClass.PicList [_dataClass.PicList.IndexOf (_dataClass.PresentHuaBan.name)] = "null" + _dataClass.PicList.IndexOf (_dataClass.PresentHuaBan.name); 
 		//把图片从列表里删除后，然后将背景图片设置
-		GameObject.Find (_dataClass.PresentHuaBan.name).GetComponent<Renderer> ().material.SetTexture ("_MainTex", null);
+		GameObject.Find (_dataClass.PresentHuaBan.name).transform.GetChild (0).GetComponent<Renderer> ().material.SetTexture ("_MainTex", null);
 		GameObject.Find (_dataClass.PresentHuaBan.name).transform.parent = GameObject.Find ("NullHuaBan").transform;
 	}
 

@@ -27,10 +27,9 @@ public class ButtonTests : Play
         Run("send Canvas ShowMenu");
         Assert.NotNull(GameObject.Find("MenuPanel"));
         Assert.NotNull(GameObject.Find("LeftJoystick"));
-        Run("send Canvas IsMy");
+        Run("send Canvas IsMy true");
         Assert.Null(GameObject.Find("Menu1"));
-        DataClass.Initialize().IsMy = false;
-        Run("send Canvas IsMy");
+        Run("send Canvas IsMy false");
         Assert.Null(GameObject.Find("Menu"));
 
         Run("send Canvas PictureTest3", "send Canvas PhotoFreameTest", "wait 0.6");

@@ -34,8 +34,9 @@ public class PictureTests : Play
         Run("send Canvas PicMenuClose x", "wait 0.6");
         Assert.Equal(down, picMenu.position.y);
 
-        data.IsMy = false;
+        Run("send Canvas IsMy false");
         Click(GameObject.Find("a2"));
+        Assert.Equal(down, picMenu.position.y);
         Assert.Equal(down + Screen.height / 12, picMenu1.position.y);
         Assert.False(Component<Button>("Derivatives1").interactable);
         Run("send Canvas PicMenuClose x", "wait 0.6");
@@ -64,12 +65,12 @@ public class PictureTests : Play
         Assert.All(Corners(Board("TemporaryPicture", "a1")), c => Assert.Equal("F_os_02_Angle(Clone)", c));
 
         // Not on the wall: looked up on the server, then its image.
-        Click(GameObject.Find("a2"));
+        Click(GameObject.Find("a3"));
         Run("send Canvas OnChangePicture a4|94|img", "wait 0.6");
         Assert.Contains("artwork?artworkid=a4", ServerLog.ToString());
-        Assert.Equal("a4", data.PicList[1]);
+        Assert.Equal("a4", data.PicList[0]);
         Assert.Equal(90, Board("TemporaryPicture", "a4").transform.GetChild(0).GetComponent<Renderer>().material.mainTexture.width);
-        Assert.True(Board("TemporaryPicture", "a4").transform.position == GameObject.Find("Slot1").transform.position);
+        Assert.True(Board("TemporaryPicture", "a4").transform.position == GameObject.Find("Slot0").transform.position);
 
         Run("send Canvas Editor", "wait 0.1");
         Assert.Contains("[android] OpenButton(\"测试！\")", Printed);
@@ -80,17 +81,54 @@ public class PictureTests : Play
         Run("send Canvas AddPicture a5|img", "wait 0.6");
         Assert.Equal("a5", data.PicList[4]);
         Assert.True(Board("TemporaryPicture", "a5").transform.position == GameObject.Find("Slot4").transform.position);
-
-        Click(Board("TemporaryPicture", "a4"));
-        Run("send Canvas OnDelPicture", "wait 0.1");
-        Assert.Null(data.PicList[1]);
-        Assert.Equal("NullHuaBan", Board("NullHuaBan", "a4").transform.parent.name);
-        Run("send Canvas DelNullHuaban x", "wait 0.1");
-        Assert.Equal(0, GameObject.Find("NullHuaBan").transform.childCount);
+        // Framed like the first slot's artwork, the downloaded one.
+        Assert.Equal(Enumerable.Repeat("F_os_01_Angle(Clone)", 4), Corners(Board("TemporaryPicture", "a5")));
 
         Click(GameObject.Find("v1"));
         Run("send Canvas ToWatch", "wait 0.7");
         Assert.True(GameObject.Find("v1").transform.GetChild(1).position == GameObject.Find("Capsule").transform.position);
+    }
+
+    [Fact]
+    public void ADeletedPictureLeavesAnEmptySlotThatAPictureCanFillOrEditingShows()
+    {
+        LoadHall();
+        DataClass data = DataClass.Initialize();
+        Transform picMenu = GameObject.Find("PicMenu").transform;
+        float down = picMenu.position.y;
+        GameObject a2 = GameObject.Find("a2");
+        Click(a2);
+        Run("send Canvas OnDelPicture", "send Canvas PicMenuClose x", "wait 0.6");
+        Assert.Null(a2.transform.GetChild(0).GetComponent<Renderer>().material.mainTexture);
+        Assert.Equal("NullHuaBan", a2.transform.parent.name);
+
+        // The emptied board takes a new picture into its slot, and the new board opens the menu.
+        Click(a2);
+        Run("send Canvas AddPicture a5|img", "send Canvas PicMenuClose x", "wait 0.6");
+        Assert.Equal(new[] { "a1", "a5", "a3", "v1", "null4" }, data.PicList);
+        Click(Board("TemporaryPicture", "a5"));
+        Assert.Equal(down + Screen.height / 12, picMenu.position.y);
+        Run("send Canvas PicMenuClose x", "wait 0.6");
+
+        // Deleted, cleared away, then editing again: the slot shows an empty board like one empty at load.
+        Click(GameObject.Find("a3"));
+        Run("send Canvas OnDelPicture", "send Canvas DelNullHuaban x", "wait 0.1", "send Canvas Editor", "wait 0.1");
+        Assert.Equal(new[] { "null2", "null4" }, GameObject.Find("NullHuaBan").transform.Cast<Transform>().Select(t => t.name));
+        Assert.True(GameObject.Find("null2").transform.position == GameObject.Find("Slot2").transform.position);
+    }
+
+    [Fact]
+    public void ABoardIsAsWideAndAsTallAsItsArtwork()
+    {
+        LoadHall();
+        // a1 is 80x40, a2 40x80: the frame's top and bottom edges 0.65 apart and its sides 1.3 apart, and the other way round.
+        foreach (var (name, wide, tall) in new[] { ("a1", 1.3f, 0.65f), ("a2", 0.65f, 1.3f) })
+        {
+            Transform plane = GameObject.Find(name).transform.GetChild(0);
+            Vector3 Edge(string side) => plane.Cast<Transform>().First(t => t.name == side).position;
+            Assert.Equal(tall, Edge("up").y - Edge("Down").y, 2);
+            Assert.Equal(wide, System.Math.Abs(Edge("Left").x - Edge("Right").x), 2);
+        }
     }
 
     [Fact]
