@@ -159,7 +159,8 @@ public class PictureEvent : MonoBehaviour
 	}
 
 	/// <summary>
-	/// data[1] here is the board type passed to loadHuaBan, not frame data as in the swap path.
+	/// data[1] here is the board type passed to loadHuaBan, not frame data as in the swap path; like the
+	/// download path it is also recorded as the authorization.
 	/// </summary>
 	IEnumerator loadArtork (string artworkId)
 	{
