@@ -3,11 +3,7 @@ using Xunit;
 
 public class ButtonTests : Play
 {
-    static void Tap(GameObject target)
-    {
-        Vector3 at = Camera.main.WorldToScreenPoint(target.transform.position);
-        Run($"mouse {at.x} {at.y}", "press", "wait 0.04", "release", "wait 0.1");
-    }
+    static void Tap(GameObject target) => Tap(Camera.main.WorldToScreenPoint(target.transform.position));
 
     [Fact]
     public void TheHallsButtonsReachTheHostAppOrTheScene()

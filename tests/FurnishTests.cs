@@ -30,8 +30,6 @@ public class FurnishTests : Play
     // A floor point away from FigurePos and the stored table.
     static Vector3 FloorAway => Camera.main.WorldToScreenPoint(GameObject.Find("FigurePos").transform.position + new Vector3(1.5f, 0, -1.5f));
 
-    static void Tap(Vector3 screen) => Run($"mouse {screen.x} {screen.y}", "press", "wait 0.04", "release", "wait 0.04");
-
     [Fact]
     public void APlacedPieceTurnsMovesAndIsConfirmed()
     {

@@ -62,7 +62,8 @@ public class MoveTests : Play
         StartServer();
         Run("scene Block", "user 7 Alice m 798", "wait 0.1", "send Message MyStart", "wait 0.2");
         // While the map is closed a tap on the street sets no walk.
-        Run("mouse 700 200", "press", "wait 0.04", "release", "wait 0.1", "send DrawJoy Draw");
+        Tap(new Vector3(700, 200));
+        Run("send DrawJoy Draw");
         Assert.False(TargetPosition.isFinding);
         Transform map = Find("MapCamera"), player = Find("FirstPlayer");
         Assert.NotNull(GameObject.Find("MapPanel"));
@@ -77,10 +78,10 @@ public class MoveTests : Play
 
         // A tap on a hall is not a tap on Ground; a tap on Ground behind the hall walks the player there through it.
         Vector3 hall = map.GetComponent<Camera>().WorldToScreenPoint(new Vector3(10, 2, 10));
-        Run($"mouse {hall.x} {hall.y}", "press", "wait 0.04", "release", "wait 0.1");
+        Tap(hall);
         Assert.False(TargetPosition.isFinding);
         Vector3 beyond = map.GetComponent<Camera>().WorldToScreenPoint(new Vector3(14, 0, 14));
-        Run($"mouse {beyond.x} {beyond.y}", "press", "wait 0.04", "release", "wait 0.1");
+        Tap(beyond);
         Assert.True(TargetPosition.isFinding);
         Assert.Null(GameObject.Find("MapPanel"));
         Assert.NotNull(GameObject.Find("LeftJoystick"));

@@ -89,7 +89,7 @@ public class PeopleTests : Play
         Run("wait 3.1", "send HelloUI HelloA", "wait 0.1");
         Assert.NotNull(GameObject.Find("HelloHint"));
         Vector3 at = Camera.main.WorldToScreenPoint(GameObject.Find("8").transform.position + Vector3.up);
-        Run($"mouse {at.x} {at.y}", "press", "wait 0.04", "release", "wait 0.1");
+        Tap(at);
         Assert.Equal((true, 8L), (SayHello.isTure, SayHello.iD));
         Assert.Null(GameObject.Find("HelloHint"));
         Assert.NotNull(GameObject.Find("SayButton"));

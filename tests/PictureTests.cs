@@ -5,11 +5,7 @@ using Xunit;
 
 public class PictureTests : Play
 {
-    static void Click(GameObject board)
-    {
-        Vector3 at = Camera.main.WorldToScreenPoint(board.transform.position);
-        Run($"mouse {at.x} {at.y}", "press", "wait 0.04", "release", "wait 1.1");
-    }
+    static void Click(GameObject board) => Tap(Camera.main.WorldToScreenPoint(board.transform.position), 1.1f);
 
     static GameObject Board(string parent, string name) =>
         GameObject.Find(parent).transform.Cast<Transform>().First(t => t.name == name).gameObject;

@@ -66,6 +66,9 @@ public abstract class Play : IDisposable
         Run("scene Pavilion", "wait 0.1", "user 7 Alice m 1001", "send LoadData BasisDataLoad 1001", "wait 2");
     }
 
+    // A short tap at a screen point, then the frames after it.
+    protected static void Tap(Vector3 screen, float then = 0.1f) => Run($"mouse {screen.x} {screen.y}", "press", "wait 0.04", "release", $"wait {then}");
+
     protected static T Component<T>(string objectName) where T : Component => GameObject.Find(objectName).GetComponent<T>();
 
     [DllImport("libc")] static extern int dup(int fd);
