@@ -55,7 +55,7 @@ public class FurnitureEvent : MonoBehaviour
 			// same name skips the download.
 			_dataClass.AddFurniture (name, www.assetBundle.mainAsset);
 			InstDicWithin (www.assetBundle.mainAsset);
-			Resources.UnloadAsset (www.assetBundle);
+			www.assetBundle.Unload (false);
 		} else {
 			Debug.Log ("加载家具出错");
 		}

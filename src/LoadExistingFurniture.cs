@@ -59,8 +59,9 @@ public class LoadExistingFurniture : MonoBehaviour
                 // Caches the bundle's main asset under the name so the else branch can instantiate
                 // it again.
                 _dataClass.AddFurniture(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(listData[i]))["name"].ToString(), www.assetBundle.mainAsset);
-                Resources.UnloadAsset(www.assetBundle);
                 Debug.Log(www.assetBundle.mainAsset.name);
+                www.assetBundle.Unload(false);
+                www.Dispose();
             }
             else
             {

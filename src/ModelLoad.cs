@@ -47,11 +47,11 @@ public class ModelLoad : MonoBehaviour {
 		{
 			Debug.Log(url);
 			_dataClass.Model = Instantiate(www.assetBundle.mainAsset) as GameObject;
-			_dataClass.BuildData.Add (name,www.assetBundle.mainAsset);
+			_dataClass.BuildData [name] = www.assetBundle.mainAsset;
 			initInterface.eventHandler.EventTable ["loadJson"](UrlPath.JsonUrl+jsonUrl);
 			
-			// The bundle is unloaded after its main asset has been kept in BuildData.
-			Resources.UnloadAsset (www.assetBundle);
+			// The bundle is unloaded after its main asset has been kept in BuildData; false keeps that asset.
+			www.assetBundle.Unload (false);
 		}
 		else
 		{

@@ -149,7 +149,7 @@ public class PictureEvent : MonoBehaviour
 		loadHuaBan (_dataClass.PresentHuaBan.transform, _dataClass.PictureData [data [0]], "F_os_01|94", data [0], data [2]);
 		InitInterface init = GameObject.Find ("Initialize").GetComponent<InitInterface> ();
 		//加载成功后卸载资源
-		Resources.UnloadAsset (www.assetBundle);
+		www.Dispose ();
 	}
 
 	public void AddPicture (string artworkId)

@@ -51,10 +51,11 @@ public class PictureLoad : MonoBehaviour {
 				yield return www;
 				_dataClass.PhotoList.Add(ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (list [i]))["frameid"].ToString());
 				_dataClass.AddPhotoFrame (ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (list [i]))["frameid"].ToString (), www.assetBundle.mainAsset);
+				www.assetBundle.Unload (false);
 				www = new WWW(ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (list [i]))["urlAngle"].ToString());
 				yield return www;
 				_dataClass.AddPhotoFrame (ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (list [i]))["frameid"].ToString () + "_Angle", www.assetBundle.mainAsset);
-				Resources.UnloadAsset (www.assetBundle);
+				www.assetBundle.Unload (false);
 			}
 			ToolFile.GarbageCollection ();
 		}

@@ -151,7 +151,12 @@ namespace UnityEngine
             return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
         }
 
-        public static void UnloadAsset(Object assetToUnload) { }
+        // As in Unity, only a single asset unloads this way: a GameObject, a component or an asset bundle is refused.
+        public static void UnloadAsset(Object assetToUnload)
+        {
+            if (assetToUnload is GameObject || assetToUnload is Component || assetToUnload is AssetBundle)
+                throw new ArgumentException("UnloadAsset takes a single asset, not a GameObject, a component or an AssetBundle");
+        }
         public static void UnloadUnusedAssets() { }
     }
 

@@ -26,9 +26,12 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         public Object mainAsset { get; internal set; }
+        // The stand-in holds no bundle data apart from the objects read from it; Unload(false), the
+        // form the scripts use, keeps those.
+        public void Unload(bool unloadAllLoadedObjects) { }
     }
 
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         internal static readonly List<Task> pending = new List<Task>();
@@ -108,6 +111,9 @@ namespace UnityEngine
         }
 
         string FileName => url.Split('?')[0].Split('/').Last();
+
+        // Releases the downloaded bytes; a texture or bundle already read stays.
+        public void Dispose() => bytes = new byte[0];
 
 
         // Network time is not game time: each frame waits for the downloads under way.
