@@ -33,12 +33,11 @@ public class FurnitureControl : MonoBehaviour {
             move = Input.mousePosition;
             t += Time.deltaTime;
             m += Time.deltaTime;
-            // PresentObject is read on every held frame, even when not editing, so it must be set
-            // whenever the mouse is down.
             GameObject g = _dataClass.PresentObject;
-            // Rotation is 0.2 degrees per pixel of horizontal movement since start. Dragging left
-            // turns positive.
-            g.transform.eulerAngles = new Vector3(g.transform.eulerAngles.x, g.transform.eulerAngles.y + (start.x - move.x) * 0.2f, g.transform.eulerAngles.z);
+            // Only the selected piece turns, whichever pieces carry this script: 0.2 degrees per
+            // pixel of horizontal movement since start. Dragging left turns positive.
+            if (g == this.gameObject)
+                g.transform.eulerAngles = new Vector3(g.transform.eulerAngles.x, g.transform.eulerAngles.y + (start.x - move.x) * 0.2f, g.transform.eulerAngles.z);
         }
         if (Input.GetMouseButtonUp(0))
         {
@@ -49,8 +48,9 @@ public class FurnitureControl : MonoBehaviour {
                 RaycastHit hit;
                 if (Physics.Raycast(ray, out hit))
                 {
-                    // A tap on this same object keeps it selected.
-                    if (hit.collider.gameObject != this.gameObject)
+                    // A tap on the selected piece keeps it selected; with none selected there is
+                    // nothing to end.
+                    if (_dataClass.PresentObject != null && hit.collider.gameObject != _dataClass.PresentObject)
                     {
                         Debug.Log("afasfasfasgasgsdasfasfasgsafsgsfs");
                         {

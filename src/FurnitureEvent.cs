@@ -99,7 +99,7 @@ public class FurnitureEvent : MonoBehaviour
 	/// <returns>The num.</returns>
 	/// <param name="g">家具</param>
 	/// <param name="go">参考位置</param>
-	Vector3 RandomNum(GameObject g,GameObject go)
+	Vector3 RandomNum(GameObject g,GameObject go,int tries = 0)
 	{
 		Vector3 bj = go.transform.position;
 		// Picks a point within one unit of the reference on x and z, with y forced to 0; e.g. a
@@ -108,10 +108,10 @@ public class FurnitureEvent : MonoBehaviour
 		//判断中心位置是否有其他物体
 		Collider[] cl = Physics.OverlapSphere(g.transform.position,g.GetComponent<Renderer>().bounds.size.x);
 		// Three or more colliders inside a sphere as wide as the furniture counts as crowded, so a
-		// new point is drawn by recursion.
-		if(cl.Length >= 3)
+		// new point is drawn by recursion, up to 100 times; then the last point stands.
+		if(cl.Length >= 3 && tries < 100)
 		{
-			RandomNum(g,go);
+			RandomNum(g,go,tries + 1);
 		}
 		return g.transform.position;
 	}

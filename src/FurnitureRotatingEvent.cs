@@ -29,11 +29,13 @@ public class FurnitureRotatingEvent : MonoBehaviour
 	{
 		// IsRotating is static, so turning it off stops rotation for every instance.
 		if (IsRotating) {
+			// A new press starts from where it is made, so only moving while held turns the object.
+			if (Input.GetMouseButtonDown (0)) OldMouseX = Input.mousePosition.x;
 			//当按下鼠标左键时执行旋转
 			if (Input.GetMouseButton (0)) {
-				// Only a change in mouse x turns the object; dragging 10 pixels left adds 10
-				// degrees to its y angle.
-				if (OldMouseX != Input.mousePosition.x) {
+				// Only a change in mouse x turns the selected object; dragging 10 pixels left adds
+				// 10 degrees to its y angle.
+				if (OldMouseX != Input.mousePosition.x && _dataClass.PresentObject != null) {
 				
 					GameObject card = _dataClass.PresentObject;
 					

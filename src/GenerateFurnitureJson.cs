@@ -1,9 +1,11 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Writes DataClass.FurnitureJson in the shape LoadExistingFurniture reads: every piece under
-/// Furniture and TemporaryFurniture as its bundle name with "x,y,z" position and rotation.
+/// Furniture and TemporaryFurniture as its bundle name with "x,y,z" position and rotation, with a dot
+/// for the decimal point whatever the device's locale.
 /// </summary>
 public class GenerateFurnitureJson : MonoBehaviour
 {
@@ -20,8 +22,8 @@ public class GenerateFurnitureJson : MonoBehaviour
                 Dictionary<string, object> data = new Dictionary<string, object>();
                 // Placed copies are named "<bundle>(Clone)"; the bundle name is what loads them.
                 data.Add("name", piece.name.Replace("(Clone)", ""));
-                data.Add("position", piece.position.x + "," + piece.position.y + "," + piece.position.z);
-                data.Add("rotation", piece.eulerAngles.x + "," + piece.eulerAngles.y + "," + piece.eulerAngles.z);
+                data.Add("position", string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", piece.position.x, piece.position.y, piece.position.z));
+                data.Add("rotation", string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", piece.eulerAngles.x, piece.eulerAngles.y, piece.eulerAngles.z));
                 furniture.Add(data);
             }
         }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Recreates stored furniture from the "furniturePosition" field of TextureBateData, then starts
@@ -44,18 +45,20 @@ public class LoadExistingFurniture : MonoBehaviour
                 WWW www = new WWW(UrlPath.FurnitureUrl + "/" + ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(listData[i]))["name"].ToString() + ".assetbundle");
                 yield return www;
                 Debug.Log(www.error);
+                // A piece whose bundle can't be had is left out; the others and the pictures still load.
+                if (www.error != null) continue;
                 GameObject g = Instantiate(www.assetBundle.mainAsset) as GameObject;
                 g.AddComponent<MouseDownEvent>();
                 g.AddComponent<BoxCollider>();
                 g.transform.parent = GameObject.Find("Furniture").transform;
                 g.name = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(listData[i]))["name"].ToString();
                 // Position and rotation are "x,y,z" strings. For example, "1.5,0,-2" gives (1.5,
-                // 0, -2). float.Parse uses the current culture and throws on fewer than three
-                // parts.
+                // 0, -2), with a dot for the decimal point whatever the device's locale. Fewer than
+                // three parts throw.
                 string[] pos = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(listData[i]))["position"].ToString().Split(',');
-                g.transform.position = new Vector3(float.Parse(pos[0]), float.Parse(pos[1]), float.Parse(pos[2]));
+                g.transform.position = new Vector3(float.Parse(pos[0], CultureInfo.InvariantCulture), float.Parse(pos[1], CultureInfo.InvariantCulture), float.Parse(pos[2], CultureInfo.InvariantCulture));
                 string[] rot = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(listData[i]))["rotation"].ToString().Split(',');
-                g.transform.eulerAngles = new Vector3(float.Parse(rot[0]), float.Parse(rot[1]), float.Parse(rot[2]));
+                g.transform.eulerAngles = new Vector3(float.Parse(rot[0], CultureInfo.InvariantCulture), float.Parse(rot[1], CultureInfo.InvariantCulture), float.Parse(rot[2], CultureInfo.InvariantCulture));
                 // Caches the bundle's main asset under the name so the else branch can instantiate
                 // it again.
                 _dataClass.AddFurniture(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(listData[i]))["name"].ToString(), www.assetBundle.mainAsset);
@@ -87,8 +90,8 @@ public class LoadExistingFurniture : MonoBehaviour
         ga.transform.parent = GameObject.Find("Furniture").transform;
         ga.name = ToolFile.JsonDeserializeDics(json)["name"].ToString();
         string[] pos = ToolFile.JsonDeserializeDics(json)["position"].ToString().Split(',');
-        ga.transform.position = new Vector3(float.Parse(pos[0]), float.Parse(pos[1]), float.Parse(pos[2]));
+        ga.transform.position = new Vector3(float.Parse(pos[0], CultureInfo.InvariantCulture), float.Parse(pos[1], CultureInfo.InvariantCulture), float.Parse(pos[2], CultureInfo.InvariantCulture));
         string[] rot = ToolFile.JsonDeserializeDics(json)["rotation"].ToString().Split(',');
-        ga.transform.eulerAngles = new Vector3(float.Parse(rot[0]), float.Parse(rot[1]), float.Parse(rot[2]));
+        ga.transform.eulerAngles = new Vector3(float.Parse(rot[0], CultureInfo.InvariantCulture), float.Parse(rot[1], CultureInfo.InvariantCulture), float.Parse(rot[2], CultureInfo.InvariantCulture));
     }
 }

@@ -86,6 +86,27 @@ public class FurnishTests : Play
     }
 
     [Fact]
+    public void PiecesLoadedAfterAnEditTurnOnlyTheSelectedOneAndATapOnItKeepsIt()
+    {
+        LoadHall();
+        Run("send Canvas OnFurniture chair", "wait 0.6", "send Canvas NoFurniture", "wait 0.6");
+        LoadHall();
+        // The stored chair now carries the editing script; with nothing selected, a press and a tap do nothing.
+        Assert.NotNull(GameObject.Find("chair").GetComponent<FurnitureControl>());
+        Run("mouse 100 100", "press", "wait 0.1", "release", "wait 0.1");
+        Tap(Camera.main.WorldToScreenPoint(GameObject.Find("Wall_01").transform.position));
+        Assert.DoesNotContain("Exception", Printed);
+
+        Run("send Canvas OnFurniture chair", "wait 0.6");
+        GameObject chair = DataClass.Initialize().PresentObject;
+        Vector3 at = ScreenOf(chair);
+        Run($"mouse {at.x} {at.y}", "press", "wait 0.1", $"mouse {at.x - 40} {at.y}", "wait 0.3", "release", "wait 0.1");
+        Assert.Equal(8, chair.transform.eulerAngles.y, 1);
+        Tap(ScreenOf(chair));
+        Assert.Same(chair, DataClass.Initialize().PresentObject);
+    }
+
+    [Fact]
     public void EveryPlacementFindsAFreeSpotNearFigurePosAndTheSelectedOneCanGo()
     {
         LoadHall();
@@ -107,6 +128,17 @@ public class FurnishTests : Play
         Assert.False(chair);
         Assert.Null(data.PresentObject);
         Assert.Equal(2, GameObject.Find("TemporaryFurniture").transform.childCount);
+    }
+
+    [Fact]
+    public void APieceIsPlacedEvenWhereStoredPiecesCrowdEverySpot()
+    {
+        string tables = string.Join(",", from x in Enumerable.Range(-4, 4) from z in Enumerable.Range(-4, 4)
+            select $"{{\"name\":\"table\",\"position\":\"{x},0,{z}\",\"rotation\":\"0,0,0\"}}");
+        StartServer(("hall/h1001.json", HallWith("[" + tables + "]")));
+        LoadHall();
+        Run("send Canvas OnFurniture chair", "wait 0.6");
+        Assert.InRange(Vector3.Distance(DataClass.Initialize().PresentObject.transform.position, GameObject.Find("FigurePos").transform.position), 0, 1.5f);
     }
 
     [Fact]

@@ -1,9 +1,11 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +24,7 @@ public abstract class Play : IDisposable
     readonly TextWriter console = Console.Out;
     protected ExpoServer Server;
     protected readonly StringWriter ServerLog = new StringWriter();
+    string dataCopy;
 
     protected Play()
     {
@@ -38,18 +41,33 @@ public abstract class Play : IDisposable
     public virtual void Dispose()
     {
         Server?.Dispose();
+        if (dataCopy != null) Directory.Delete(dataCopy, true);
         Console.SetOut(console);
     }
 
     protected string Printed => output.ToString();
 
-    protected void StartServer()
+    // With changes, on a copy of the data with those files (path relative to data/, new text) replaced.
+    protected void StartServer(params (string file, string text)[] changes)
     {
+        string data = Path.Combine(AppContext.BaseDirectory, "data");
+        if (changes.Length > 0)
+        {
+            dataCopy = Path.Combine(Path.GetTempPath(), "expo-" + Guid.NewGuid());
+            foreach (string file in Directory.GetFiles(data, "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(dataCopy, Path.GetRelativePath(data, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to);
+            }
+            foreach (var (file, text) in changes) File.WriteAllText(Path.Combine(dataCopy, file), text);
+            data = dataCopy;
+        }
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        Server = new ExpoServer("http://localhost:" + port + "/", Path.Combine(AppContext.BaseDirectory, "data")) { Log = ServerLog };
+        Server = new ExpoServer("http://localhost:" + port + "/", data) { Log = ServerLog };
         Server.Start();
         UrlPath.ServerUrl = Server.Url;
     }
@@ -64,6 +82,23 @@ public abstract class Play : IDisposable
     {
         if (Server == null) StartServer();
         Run("scene Pavilion", "wait 0.1", "user 7 Alice m 1001", "send LoadData BasisDataLoad 1001", "wait 2");
+    }
+
+    // Hall 1001's file with other stored furniture (a JSON list).
+    protected static string HallWith(string furniture)
+    {
+        JsonNode hall = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "hall", "h1001.json")));
+        hall["furniturePosition"] = JsonNode.Parse(furniture);
+        return hall.ToJsonString();
+    }
+
+    // Under a locale that writes 1,5 for 1.5 (the host then reads "wait 0.1" as 1 s).
+    protected static void InCommaLocale(Action action)
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { action(); }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     // A short tap at a screen point, then the frames after it.

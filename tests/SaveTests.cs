@@ -28,6 +28,21 @@ public class SaveTests : Play
     }
 
     [Fact]
+    public void UnderACommaLocaleFurnitureIsPlacedAndSavedWithADot()
+    {
+        StartServer(("hall/h1001.json", HallWith("[{\"name\":\"chair\",\"position\":\"1.5,0,2.5\",\"rotation\":\"0,45.5,0\"}]")));
+        InCommaLocale(() =>
+        {
+            LoadHall();
+            Transform chair = GameObject.Find("chair").transform;
+            Assert.True(new Vector3(1.5f, 0, 2.5f) == chair.position);
+            Assert.Equal(45.5f, chair.eulerAngles.y, 2);
+            Run("send Canvas Savedata x", "wait 1");
+            Assert.Contains("\"position\":\"1.5,0,2.5\"", DataClass.Initialize().FurnitureJson);
+        });
+    }
+
+    [Fact]
     public void ASaveThatFailsKeepsTheChangesAndTellsTheHost()
     {
         LoadHall();
