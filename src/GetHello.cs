@@ -42,6 +42,7 @@ public class GetHello : MonoBehaviour {
         UserData userData = UserData.Initialize();
         WWW www = new WWW(url);
         yield return www;
+        if (www.error != null) yield break;
         others = ToolFile.JsonDeserializeDics(www.text);
         // Expects an "object" array. An empty array shows nothing.
         o = ToolFile.JsonDeserializeList(ToolFile.JsonSerialize(others["object"]));

@@ -23,10 +23,9 @@ public class InPav : MonoBehaviour {	// Use this for initialization
 			// Saves the hall's first child position so returning to this scene spawns the avatar
 			// there.
 			BrockInfo.myPosition = col.transform.GetChild(0).transform.position;
-			// The request starts before LoadLevel, so this coroutine must outlive the scene change
-			// to report.
+			// The hall loads once the exit is reported and the host has heard Finish: a scene change
+			// would stop this coroutine before its reply.
 			StartCoroutine(ExitBrock(UrlPath.ExitBrock + userData.UserId + "&expoId=" + GameObject.Find("Message").GetComponent<MineInfo>().myExpoID + "&type=1&position=" + PlayerInfo.Info));
-			Application.LoadLevel("Pavilion");
 		}
     }
 	IEnumerator ExitBrock(string url){
@@ -34,5 +33,6 @@ public class InPav : MonoBehaviour {	// Use this for initialization
 		yield return www;
 		InitInterface initInterface = GameObject.Find("Initialize").GetComponent<InitInterface>();
 		initInterface.eventHandler.EventTable ["Finish"].Invoke (string.Empty);
+		Application.LoadLevel("Pavilion");
 	}
 }

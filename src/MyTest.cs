@@ -30,6 +30,7 @@ public class MyTest : MonoBehaviour
     {
         WWW www = new WWW(url);
         yield return www;
+        if (www.error != null) yield break;
 
         string myMyMy = www.text;
         Debug.Log(myMyMy);
@@ -37,8 +38,8 @@ public class MyTest : MonoBehaviour
         // userposition is serialized again and parsed again so its fields can be read as a
         // dictionary.
         ha = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(others["userposition"]));
-        // A reply without userposition or linenumber makes the indexer throw, and myLine then
-        // keeps its previous value.
+        // A failed request, or a reply without userposition or linenumber (the indexer throws),
+        // leaves myLine as it was.
         myLine = ToolFile.JsonSerialize(ha["linenumber"]);
     }
   

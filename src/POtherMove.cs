@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 /// <summary>
@@ -35,14 +36,15 @@ public class POtherMove : MonoBehaviour
             PersonPosition = t["position"].ToString();
             Debug.Log(PersonPosition);
 
-            // Comma fields read here: 0–2 position, 4 yaw, 6 sex, 7 outfit, 9 name. Entries
-            // without a comma are skipped.
+            // Comma fields read here: 0–2 position, 4 yaw, 6 sex, 7 outfit, 9 name; numbers have a
+            // dot for the decimal point whatever the device's locale. Entries without a comma are
+            // skipped.
             if (PersonPosition.IndexOf(",") != -1)
             {         
-                tPosition = new Vector3(float.Parse(PersonPosition.Split(',')[0].ToString()),
-                            float.Parse(PersonPosition.Split(',')[1].ToString()), float.Parse(PersonPosition.Split(',')[2].ToString()));
+                tPosition = new Vector3(float.Parse(PersonPosition.Split(',')[0].ToString(), CultureInfo.InvariantCulture),
+                            float.Parse(PersonPosition.Split(',')[1].ToString(), CultureInfo.InvariantCulture), float.Parse(PersonPosition.Split(',')[2].ToString(), CultureInfo.InvariantCulture));
                 // Only yaw is applied; the sender's pitch and roll are dropped.
-                tRotation = new Vector3(0, float.Parse(PersonPosition.Split(',')[4].ToString()), 0);
+                tRotation = new Vector3(0, float.Parse(PersonPosition.Split(',')[4].ToString(), CultureInfo.InvariantCulture), 0);
 
                 // The serialized userId doubles as the GameObject name, so a name lookup tells
                 // whether this visitor already has an avatar.

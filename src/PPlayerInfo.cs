@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 #region 数据格式
 /*
@@ -50,18 +51,19 @@ public class PPlayerInfo : MonoBehaviour
             player = GameObject.Find("WomanPlayer");
 
         // Field order: x, y, z, pitch, yaw, roll, sex, number - 1, ok, user name, end. POtherMove
-        // reads fields by these indices. A stored number of 3 sends 2.
+        // reads fields by these indices. A stored number of 3 sends 2. Numbers have a dot for the
+        // decimal point whatever the device's locale, so the commas only separate fields.
         string info = string.Empty;
         //坐标
-        info += player.transform.position.x.ToString();
+        info += player.transform.position.x.ToString(CultureInfo.InvariantCulture);
         // y is lowered by 0.05 before sending.
-        info += "," + (player.transform.position.y - 0.05f).ToString();
-        info += "," + player.transform.position.z.ToString();
+        info += "," + (player.transform.position.y - 0.05f).ToString(CultureInfo.InvariantCulture);
+        info += "," + player.transform.position.z.ToString(CultureInfo.InvariantCulture);
 
         //角度
-        info += "," + player.transform.eulerAngles.x.ToString();
-        info += "," + player.transform.eulerAngles.y.ToString();
-        info += "," + player.transform.eulerAngles.z.ToString();
+        info += "," + player.transform.eulerAngles.x.ToString(CultureInfo.InvariantCulture);
+        info += "," + player.transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture);
+        info += "," + player.transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture);
         info += "," + userData.Sex;
         //VRSpace的编号
         info += "," + (PlayerPrefs.GetInt("number") - 1);
@@ -80,6 +82,7 @@ public class PPlayerInfo : MonoBehaviour
         yield return www;
         string dicString = www.text;
         other = www.text;
+        www.Dispose();
 
         // Needs a scene object named OnLine with POtherMove. It runs after every reply.
         GameObject.Find("OnLine").GetComponent<POtherMove>().Ha();

@@ -43,9 +43,9 @@ public class PlayerEvent : MonoBehaviour
 		    this.gameObject.transform.parent.GetComponent<MediaPlayerCtrl>().
 			GetCurrentState() == MediaPlayerCtrl.MEDIAPLAYER_STATE.READY) {
 		    
-			// Once the video is stopped, ended or ready, music restarts and the play icon shows
-			// again; the isPlaying check keeps Play from restarting it every frame.
-			if (!GameObject.Find ("Audio Source").GetComponent<AudioSource> ().isPlaying) {
+			// Once this board's video (its icon hidden) is stopped, ended or ready, music restarts
+			// and the play icon shows again; another board's video or paused music is left alone.
+			if (!GameObject.Find ("Audio Source").GetComponent<AudioSource> ().isPlaying && !this.GetComponent<SpriteRenderer> ().enabled) {
 				GameObject.Find ("Audio Source").GetComponent<AudioSource> ().Play ();
 				//改变图标的颜色
 				this.GetComponent<SpriteRenderer> ().enabled = true;

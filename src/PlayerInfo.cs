@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 //客户端每隔一段时间上传用户位置
 public class PlayerInfo : MonoBehaviour {
@@ -31,15 +32,16 @@ public class PlayerInfo : MonoBehaviour {
         }
 
         //组织位置传输数据字符串的格式（-10.23423，-5.4535，23.53453）（）
+        // Numbers have a dot for the decimal point whatever the device's locale.
         string p = string.Empty;
-        p += player.transform.position.x.ToString();    //坐标x
+        p += player.transform.position.x.ToString(CultureInfo.InvariantCulture);    //坐标x
         // The height sent is 0.05 below the transform, so a sent y of 1.00 means the avatar is at
         // 1.05.
-        p += ","+(player.transform.position.y - 0.05f).ToString();    //坐标Y
-        p += "," + player.transform.position.z.ToString();    //坐标Z
-        p += "," + player.transform.eulerAngles.x.ToString();    //欧拉角x
-        p += "," + player.transform.eulerAngles.y.ToString();    //欧拉角y
-        p += "," + player.transform.eulerAngles.z.ToString();    //欧拉角z
+        p += ","+(player.transform.position.y - 0.05f).ToString(CultureInfo.InvariantCulture);    //坐标Y
+        p += "," + player.transform.position.z.ToString(CultureInfo.InvariantCulture);    //坐标Z
+        p += "," + player.transform.eulerAngles.x.ToString(CultureInfo.InvariantCulture);    //欧拉角x
+        p += "," + player.transform.eulerAngles.y.ToString(CultureInfo.InvariantCulture);    //欧拉角y
+        p += "," + player.transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture);    //欧拉角z
         p += "," + userData.Sex;    //角色类型（男性、女性）
         // The saved outfit number is 1-based and the sent index is 0-based, so a stored 3 is sent
         // as 2. If the key is unset, -1 is sent.

@@ -20,6 +20,12 @@ public class RayClass : MonoBehaviour {
         //点击屏幕
         if (Input.touchCount > 1)
         {
+            // A new pinch is measured from where its second finger comes down.
+            if (Input.GetTouch(1).phase == TouchPhase.Began)
+            {
+                lastPos1 = Input.GetTouch(0).position;
+                lastPos2 = Input.GetTouch(1).position;
+            }
             if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved)
             {
                 //记录当前屏幕坐标

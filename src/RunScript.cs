@@ -46,6 +46,8 @@ public class RunScript : MonoBehaviour
         WWW bundle = new WWW(path);//从指定路径下载assetbundle
         // Resumes only after the download finishes, so assetBundle is read on a completed request.
         yield return bundle;
+        // A street that can't be downloaded is not built, and the loading panel stays.
+        if (bundle.error != null) { Debug.Log(bundle.error); yield break; }
         // The asset is cached before it is instantiated, so a later MyStart takes the cached
         // branch.
         _dataClass.BuildData.Add(GameObject.Find("Message").GetComponent<MineInfo>().myExpoID, bundle.assetBundle.mainAsset);

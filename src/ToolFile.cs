@@ -59,11 +59,10 @@ public class ToolFile
 					outStr += (char)int.Parse(strlist[i], System.Globalization.NumberStyles.HexNumber);
 				}
 			}
-			catch (FormatException ex)
+			catch (FormatException)
 			{
-				// On a parse failure the exception message is returned in place of the decoded
-				// text.
-				outStr = ex.Message;
+				// On a parse failure the text is returned as it came.
+				outStr = str;
 			}
 		}
 		return outStr;

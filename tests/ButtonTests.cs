@@ -91,5 +91,12 @@ public class ButtonTests : Play
         Tap(second.transform.GetChild(0).GetChild(0).gameObject);
         Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.STOPPED, video.GetCurrentState());
         Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.PLAYING, second.transform.GetChild(0).GetComponent<MediaPlayerCtrl>().GetCurrentState());
+        // The stopped first board leaves the music paused for the second; music the app pauses stays paused.
+        Run("wait 0.1");
+        Assert.False(music.isPlaying);
+        Tap(second.transform.GetChild(0).GetChild(0).gameObject);
+        Assert.True(music.isPlaying);
+        Run("send LoadData PauseMusic x", "wait 0.1");
+        Assert.False(music.isPlaying);
     }
 }

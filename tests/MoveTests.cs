@@ -135,6 +135,11 @@ public class MoveTests : Play
     [Fact]
     public void WalkingIntoAHallOpensItAndTheStreetKeepsTheSpot()
     {
+        // With no server the street is not built and its loading panel stays.
+        Run("scene Block", "user 7 Alice m 798", "wait 0.1", "send Message MyStart", "wait 0.2");
+        Assert.NotNull(GameObject.Find("StreetLoading"));
+        Assert.DoesNotContain("Exception", Printed);
+
         StartServer();
         Run("scene Block", "user 7 Alice m 798", "wait 0.1", "send Message MyStart", "wait 0.2");
         Assert.Null(GameObject.Find("StreetLoading"));
@@ -144,6 +149,7 @@ public class MoveTests : Play
         Run("key w down", "wait 0.2", "key w up");
         Assert.Contains("[android] GoToExpo(\"1001,Block\")", Printed);
         Assert.Contains("exit?userId=7&expoId=798&type=1", ServerLog.ToString());
+        Assert.Contains("[android] Finish(\"\")", Printed);
         Run("wait 0.1");
         Assert.Equal("Pavilion", Application.loadedLevelName);
 

@@ -55,6 +55,21 @@ public class PeopleTests : Play
     }
 
     [Fact]
+    public void UnderACommaLocalePosesGoAndComeWithADot()
+    {
+        InCommaLocale(() =>
+        {
+            LoadHall();
+            Other("position?userId=8&expoId=1001&type=2&position=1.5,0,2.5,0,90,0,f,2,ok,Eve,end");
+            Run("wait 4");
+            Assert.Contains("type=2&position=-2.5,-0.05,-2.5,0,0,0,m,", ServerLog.ToString());
+            Assert.True(new Vector3(1.5f, 0, 2.5f) == GameObject.Find("8").transform.position);
+            Run("scene Block", "user 7 Alice m 798", "send Message MyStart", "wait 4");
+            Assert.Contains("type=1&position=0,-0.05,0,0,0,0,m,", ServerLog.ToString());
+        });
+    }
+
+    [Fact]
     public void EachReplyEntrySpawnsAManOrAWomanByItsNameOrIsSkipped()
     {
         Run("scene Pavilion", "wait 0.1");

@@ -59,10 +59,9 @@ public class SettingsTests : Play
     }
 
     [Fact]
-    public void AnEmptyNameStaysEmptyAndAMalformedOneGivesTheParseError()
+    public void AnEmptyNameStaysEmptyAndAMalformedOneStaysAsItCame()
     {
         Assert.Equal("", ToolFile.UniconToString(""));
-        string parseError = Assert.Throws<System.FormatException>(() => int.Parse("5f2g", System.Globalization.NumberStyles.HexNumber)).Message;
-        Assert.Equal(parseError, ToolFile.UniconToString("\\u5f2g"));
+        Assert.Equal("\\u5f2g", ToolFile.UniconToString("\\u5f2g"));
     }
 }
