@@ -228,11 +228,15 @@ public class ButtonEvent : MonoBehaviour
                 {
                     Derivatives.interactable = false;
                 }
-                // Integer division, so 7 entries give 3 and disable delete, while 8 give 4. The
-                // button is never re-enabled here.
+                // Integer division, so 7 entries give 3 and disable delete, while 8 give 4 and
+                // enable it.
                 if (_dataClass.TemporaryPhotoFrameData.Count / 2 <= 3)
                 {
                     DelPic.interactable = false;
+                }
+                else
+                {
+                    DelPic.interactable = true;
                 }
             }
             else
@@ -304,6 +308,7 @@ public class ButtonEvent : MonoBehaviour
              
         WWW www = new WWW(UrlPath.ChatRoomsUrl + _userData.ExpoId + "&type="+_userData.Type);
         yield return www; 
+        if (www.error != null) yield break;
         initInterface = GameObject.Find("Initialize").GetComponent<InitInterface>();
         // Only the "object" field of the reply is passed on, serialised back to JSON.
         initInterface.eventHandler.EventTable["OpenChatRoom"](ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(www.text)["object"]));

@@ -13,7 +13,7 @@ public class LoadPhotoFrame : MonoBehaviour {
 
 	/// <summary>
 	/// Takes either "frameId" or a "prefix|frameId" string; the cached key is the part after the
-	/// bar when present, else the whole string.
+	/// bar when present, else the whole string. A frame that can't be downloaded is left off.
 	/// </summary>
 	public void PhotoFrameData(string name)
 	{
@@ -56,13 +56,14 @@ public class LoadPhotoFrame : MonoBehaviour {
 		Debug.Log(UrlPath.PhotoFrameUrl+"/"+name+"/"+name+".assetbundle");
 		WWW www=new WWW(UrlPath.PhotoFrameUrl+"/"+name+"/"+name+".assetbundle");
 		yield return www;
-		// data[1] is used here, so a name without a bar throws at this line after the first
-		// download.
-		_dataClass.AddPhotoFrame(data[1],www.assetBundle.mainAsset);
+		if (www.error != null) { Debug.Log(www.error); yield break; }
+		// The key is the last part of data: the part after the bar, or the whole name without one.
+		_dataClass.AddPhotoFrame(data[data.Length - 1],www.assetBundle.mainAsset);
 		www=new WWW(UrlPath.PhotoFrameUrl+"/"+name+("/")+name+"_Angle.assetbundle");
 		yield return www;
-		_dataClass.AddPhotoFrame(data[1]+"_Angle",www.assetBundle.mainAsset);
-		LoadData(data[1]);
+		if (www.error != null) { Debug.Log(www.error); yield break; }
+		_dataClass.AddPhotoFrame(data[data.Length - 1]+"_Angle",www.assetBundle.mainAsset);
+		LoadData(data[data.Length - 1]);
 		ToolFile.GarbageCollection ();
 	}
 

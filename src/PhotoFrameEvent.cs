@@ -36,14 +36,16 @@ public class PhotoFrameEvent : MonoBehaviour
 	IEnumerator loadPhotoFrame (string name)
 	{
 		// Each frame needs two bundles, the frame and its "_Angle" mask, both stored before the
-		// frame is applied.
+		// frame is applied; a frame that can't be downloaded is not applied.
 		var www = new WWW (UrlPath.PhotoFrameUrl + "/" + name + "/" + name + ".assetbundle");
 		yield return www;
+		if (www.error != null) { Debug.Log (www.error); yield break; }
 		//当加载成功时，保存相框和相框遮罩
-		_dataClass.PhotoFrame.Add (name, www.assetBundle.mainAsset);
+		_dataClass.PhotoFrame [name] = www.assetBundle.mainAsset;
 		www = new WWW (UrlPath.PhotoFrameUrl + "/" + name + "/" + name + "_Angle.assetbundle");
 		yield return www;
-		_dataClass.PhotoFrame.Add (name + "_Angle", www.assetBundle.mainAsset);
+		if (www.error != null) { Debug.Log (www.error); yield break; }
+		_dataClass.PhotoFrame [name + "_Angle"] = www.assetBundle.mainAsset;
 		ChangeAllPhotoFrame (name);
 	}
 

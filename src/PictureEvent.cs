@@ -29,8 +29,8 @@ public class PictureEvent : MonoBehaviour
 			for (int i = 0; i < _dataClass.PicList.Count; i++) {
 				UnityEngine.Debug.Log (ToolFile.JsonSerialize(_dataClass.PicList));
 				// Slots whose id contains "null" mark empty positions and get a blank board at the
-				// matching TextureObj child.
-				if (_dataClass.PicList [i].IndexOf ("null") != -1) {
+				// matching TextureObj child; a slot the frame loader padded with null is none.
+				if (_dataClass.PicList [i] != null && _dataClass.PicList [i].IndexOf ("null") != -1) {
 					loadNullHuaBan (_dataClass.TextureObj.GetChild (i), 1.0f, 1.0f, GameObject.Find ("NullHuaBan").transform, _dataClass.PicList [i]);
 				}
 			}
@@ -59,21 +59,23 @@ public class PictureEvent : MonoBehaviour
 		if (_dataClass.PicList.Contains (data [0])) {
 			GameObject h = GameObject.Find (data [0]);
 			i = _dataClass.PicList.IndexOf (_dataClass.PresentHuaBan.name);
-			// The current board's frame data is read before it is overwritten, so the other board
-			// can take it over.
-			String p1 = _dataClass.TemporaryPhotoFrameData [_dataClass.PresentHuaBan.name].ToString ();
+			// The current board's frame data is read before it is overwritten; an empty board has
+			// none ("" or no entry), and then the other board is emptied instead.
+			String p1 = _dataClass.TemporaryPhotoFrameData.ContainsKey (name) ? _dataClass.TemporaryPhotoFrameData [name].ToString () : "";
 			_dataClass.PicList [_dataClass.PicList.IndexOf (data [0])] = _dataClass.PresentHuaBan.name;
 			_dataClass.TemporaryPhotoFrameData [data [0]] = p1;
 			_dataClass.PicList [i] = data [0];
 			_dataClass.TemporaryPhotoFrameData [_dataClass.PresentHuaBan.name] = data [1];
-			if (_dataClass.TemporaryPhotoFrameData.ContainsKey (_dataClass.PresentHuaBan.name)) {
+			if (p1 != "") {
 				loadHuaBan (_dataClass.PresentHuaBan.transform, _dataClass.PictureData [data [0]], _dataClass.TemporaryPhotoFrameData [data [0]].ToString (), data [0], data [2]);
 
 				loadHuaBan (h.transform, _dataClass.PictureData [_dataClass.PresentHuaBan.name], _dataClass.TemporaryPhotoFrameData [_dataClass.PresentHuaBan.name].ToString (), _dataClass.PresentHuaBan.name, data [2]);
 
 				Debug.Log (ToolFile.JsonSerialize (_dataClass.PicList));
 			} else {
+				_dataClass.TemporaryPhotoFrameData [data [0]] = "F_os_01|94";
 				ShowNullHuaBan (GameObject.Find (data [0]));
+				h.SetActive (false);
 				loadHuaBan (_dataClass.PresentHuaBan.transform, _dataClass.PictureData [data
 					[0]], "F_os_01|94", data [0], data [2]);
 				Debug.Log (ToolFile.JsonSerialize (_dataClass.PicList));
@@ -135,8 +137,8 @@ public class PictureEvent : MonoBehaviour
 		// The old id's slot in PicList takes the new id; any duplicates of the old id are replaced
 		// in the loop below.
 		_dataClass.PicList [_dataClass.PicList.IndexOf (_dataClass.PresentHuaBan.name)] = data [0];
-		_dataClass.PictureData.Add (data [0], www.texture);
-		_dataClass.PicAuthorization.Add (data [0], data [1]);
+		_dataClass.PictureData [data [0]] = www.texture;
+		_dataClass.PicAuthorization [data [0]] = data [1];
 		for (int i = 0; i < _dataClass.PicList.Count; i++) {
 			//accord with the id to differentiate
 			if (_dataClass.PicList [i] == _dataClass.PresentHuaBan.name) {
@@ -145,7 +147,7 @@ public class PictureEvent : MonoBehaviour
 		}
 		Debug.Log (ToolFile.JsonSerialize (_dataClass.PicList));
 		// A new artwork starts with the default frame "F_os_01", id 94.
-		_dataClass.TemporaryPhotoFrameData.Add (data [0], "F_os_01|94");
+		_dataClass.TemporaryPhotoFrameData [data [0]] = "F_os_01|94";
 		loadHuaBan (_dataClass.PresentHuaBan.transform, _dataClass.PictureData [data [0]], "F_os_01|94", data [0], data [2]);
 		InitInterface init = GameObject.Find ("Initialize").GetComponent<InitInterface> ();
 		//加载成功后卸载资源
@@ -176,17 +178,18 @@ public class PictureEvent : MonoBehaviour
 		var www1 = new WWW (ToolFile.JsonDeserializeDics (www.text) ["url"].ToString ());
 		yield return www1;
 		//添加新的数据
-		_dataClass.PictureData.Add (data [0], www1.texture);
-		_dataClass.PicAuthorization.Add (data [0], data [1]);
+		_dataClass.PictureData [data [0]] = www1.texture;
+		_dataClass.PicAuthorization [data [0]] = data [1];
 		//遍历画板		
 		for (int i = 0; i < _dataClass.TextureObj.childCount; i++) {
 			// Only the TextureObj child at the current board's position gets the new artwork, and
-			// its slot.
+			// its slot, in the frame an empty board has (PhotoList's first).
 			if (_dataClass.TextureObj.GetChild (i).transform.position == _dataClass.PresentHuaBan.transform.position) {
 				_dataClass.PicList [i] = data [0];
+				_dataClass.TemporaryPhotoFrameData [data [0]] = _dataClass.PhotoList [0];
 				loadHuaBan (_dataClass.PresentHuaBan.transform,
 					_dataClass.PictureData [data [0]],
-					_dataClass.TemporaryPhotoFrameData [_dataClass.PicList [0]].ToString (),
+					_dataClass.PhotoList [0],
 					data [0],
 					data [1]);
 				_dataClass.PresentHuaBan.GetComponent<Renderer> ().material.SetTexture ("_MainTex", www1.texture);
@@ -277,6 +280,8 @@ public class PictureEvent : MonoBehaviour
 				}
 			}
 		}
+		// So does the board being replaced when an earlier change built it under TemporaryPicture.
+		child.gameObject.SetActive (false);
 
 		//收集碎片
 		GameObject TempPhotoFrame = GameObject.Find ("TemporaryPicture");

@@ -49,6 +49,8 @@ public class PictureLoad : MonoBehaviour {
 				Debug.Log (ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (list [i]))["url"].ToString());
 				WWW www=new WWW (ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (list [i]))["url"].ToString());
 				yield return www;
+				// A frame that can't be downloaded is left out; its boards ask for it again.
+				if (www.error != null) { Debug.Log (www.error); continue; }
 				_dataClass.PhotoList.Add(ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (list [i]))["frameid"].ToString());
 				_dataClass.AddPhotoFrame (ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (list [i]))["frameid"].ToString (), www.assetBundle.mainAsset);
 				www.assetBundle.Unload (false);

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -50,6 +52,24 @@ public class HallTests : Play
         Run("send LoadData showButton");
         Assert.Null(GameObject.Find("Loading"));
         Assert.NotNull(GameObject.Find("LeftJoystick"));
+        Assert.DoesNotContain("Exception", Printed);
+    }
+
+    [Fact]
+    public void APieceOrFrameTheServerCannotGiveIsLeftOutAndTheRestLoads()
+    {
+        // A piece with no bundle, and a frame (for a2) that the server lists without its files.
+        StartServer(("hall/h1001.json", HallWith("[{\"name\":\"lamp\",\"position\":\"0,0,0\",\"rotation\":\"0,0,0\"},{\"name\":\"chair\",\"position\":\"2,0,2\",\"rotation\":\"0,45,0\"}]")),
+            ("frames.json", "{\"94\":\"F_os_01\",\"95\":\"F_os_02\",\"96\":\"F_os_03\"}"),
+            ("expo/1001.json", File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "expo", "1001.json")).Replace("\"95\"", "\"96\"")));
+        LoadHall();
+        Assert.DoesNotContain("Exception", Printed);
+        Assert.Null(GameObject.Find("lamp"));
+        Assert.NotNull(GameObject.Find("chair"));
+        Transform picture = GameObject.Find("Picture").transform;
+        Assert.Equal(new[] { "a1", "a2", "a3", "v1" }, picture.Cast<Transform>().Select(t => t.name));
+        Assert.Equal(new[] { 4, 0, 4, 4 }, picture.Cast<Transform>().Select(b => b.GetChild(0).Cast<Transform>().Count(t => t.name.Length < 6)));
+        Assert.True(Component<AudioSource>("Audio Source").isPlaying);
     }
 
     [Fact]

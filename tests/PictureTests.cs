@@ -77,7 +77,7 @@ public class PictureTests : Play
         Run("send Canvas AddPicture a5|img", "wait 0.6");
         Assert.Equal("a5", data.PicList[4]);
         Assert.True(Board("TemporaryPicture", "a5").transform.position == GameObject.Find("Slot4").transform.position);
-        // Framed like the first slot's artwork, the downloaded one.
+        // Framed as the empty board was, in the first frame the hall loaded.
         Assert.Equal(Enumerable.Repeat("F_os_01_Angle(Clone)", 4), Corners(Board("TemporaryPicture", "a5")));
 
         Click(GameObject.Find("v1"));
@@ -98,19 +98,56 @@ public class PictureTests : Play
         Assert.Null(a2.transform.GetChild(0).GetComponent<Renderer>().material.mainTexture);
         Assert.Equal("NullHuaBan", a2.transform.parent.name);
 
-        // The emptied board takes a new picture into its slot, and the new board opens the menu.
+        // The emptied board takes the picture back into its slot, and the new board opens the menu.
         Click(a2);
-        Run("send Canvas AddPicture a5|img", "send Canvas PicMenuClose x", "wait 0.6");
-        Assert.Equal(new[] { "a1", "a5", "a3", "v1", "null4" }, data.PicList);
-        Click(Board("TemporaryPicture", "a5"));
+        Run("send Canvas AddPicture a2|img", "send Canvas PicMenuClose x", "wait 0.6");
+        Assert.Equal(new[] { "a1", "a2", "a3", "v1", "null4" }, data.PicList);
+        Click(Board("TemporaryPicture", "a2"));
         Assert.Equal(down + Screen.height / 12, picMenu.position.y);
         Run("send Canvas PicMenuClose x", "wait 0.6");
 
         // Deleted, cleared away, then editing again: the slot shows an empty board like one empty at load.
-        Click(GameObject.Find("a3"));
+        Click(GameObject.Find("a1"));
         Run("send Canvas OnDelPicture", "send Canvas DelNullHuaban x", "wait 0.1", "send Canvas Editor", "wait 0.1");
-        Assert.Equal(new[] { "null2", "null4" }, GameObject.Find("NullHuaBan").transform.Cast<Transform>().Select(t => t.name));
-        Assert.True(GameObject.Find("null2").transform.position == GameObject.Find("Slot2").transform.position);
+        Assert.Equal(new[] { "null0", "null4" }, GameObject.Find("NullHuaBan").transform.Cast<Transform>().Select(t => t.name));
+        Assert.True(GameObject.Find("null0").transform.position == GameObject.Find("Slot0").transform.position);
+
+        // Empty boards take a new picture, or one from the wall whose old place goes empty.
+        GameObject a3 = GameObject.Find("a3");
+        Click(GameObject.Find("null4"));
+        Run("send Canvas AddPicture a4|img", "send Canvas PicMenuClose x", "wait 0.6");
+        Click(GameObject.Find("null0"));
+        Run("send Canvas OnChangePicture a3|94|img", "wait 0.6");
+        Assert.Equal(new[] { "a3", "a2", "null0", "v1", "a4" }, data.PicList);
+        Assert.False(a3.activeSelf);
+        Assert.Equal(Enumerable.Repeat("F_os_01_Angle(Clone)", 4), Corners(Board("TemporaryPicture", "a3")));
+        Assert.Equal(("F_os_01|94", "94"), ((string)data.TemporaryPhotoFrameData["a3"], (string)data.TemporaryPhotoFrameData["a4"]));
+        // The added picture swaps like any other, and a save keeps every place.
+        Click(Board("TemporaryPicture", "a4"));
+        Run("send Canvas OnChangePicture a2|95|img", "wait 0.6");
+        Assert.True(GameObject.Find("a4").transform.position == GameObject.Find("Slot1").transform.position);
+        Run("send Canvas Savedata x", "wait 0.1");
+        LoadHall();
+        Assert.Equal(new[] { "a3", "a4", "v1", "a2" }, GameObject.Find("Picture").transform.Cast<Transform>().Select(t => t.name));
+    }
+
+    [Fact]
+    public void ArtworksDownloadedInTurnMayComeBackAndEnoughOfThemOfferDelete()
+    {
+        LoadHall();
+        DataClass data = DataClass.Initialize();
+        string on = "a1";
+        foreach (string artwork in new[] { "a4", "a5", "a1", "841b2622-66cd-47b2-86c5-1e730265fec1" })
+        {
+            Click(GameObject.Find(on));
+            Assert.False(Component<Button>("DelPic").interactable);
+            Run($"send Canvas OnChangePicture {artwork}|94|img", "wait 0.6");
+            Assert.Equal(artwork, data.PicList[0]);
+            on = artwork;
+        }
+        // Eight pictures' frame entries (four boards' worth): delete is offered.
+        Click(GameObject.Find(on));
+        Assert.True(Component<Button>("DelPic").interactable);
     }
 
     [Fact]
@@ -131,6 +168,10 @@ public class PictureTests : Play
     public void AFrameIsDownloadedOnceAndGoesOnTheChosenBoardOrOnEveryBoard()
     {
         LoadHall();
+        // Asked for by its folder's name alone, a frame is downloaded and kept under that name.
+        Run("event photoFrameData F_os_02", "wait 0.1");
+        Assert.True(DataClass.Initialize().PhotoFrame.ContainsKey("F_os_02_Angle"));
+        Assert.DoesNotContain("Exception", Printed);
         Click(GameObject.Find("a1"));
         Run("send Canvas PicMenuClose x", "send Canvas ChangePhotoFrame F_os_02|95|img", "wait 0.6");
         Transform rebuilt = GameObject.Find("TemporaryPicture").transform;
@@ -146,5 +187,15 @@ public class PictureTests : Play
         Assert.All(GameObject.Find("Picture").transform.Cast<Transform>(), b => Assert.False(b.gameObject.activeSelf));
         Assert.Equal("95", DataClass.Initialize().TemporaryPhotoFrameData["v1"]);
         Assert.Equal(downloads, ServerLog.ToString().Split('\n').Count(l => l.Contains("F_os_02/F_os_02.assetbundle")));
+    }
+
+    [Fact]
+    public void AHallWithAnArtworkOnTwoSlotsIsReframedAndEdited()
+    {
+        StartServer(("expo/1001.json", "{\"pictures\":[" + string.Join(",", new[] { "a1", "a1", "a2", "a3", "a3" }.Select(a => $"{{\"artworkid\":\"{a}\",\"frameid\":\"94\"}}")) + "]}"));
+        LoadHall();
+        Run("send Canvas ChangePhotoFrame F_os_02|95|img", "wait 0.6", "send Canvas Editor", "wait 0.1");
+        Assert.Contains("[android] OpenButton(\"Btn\")", Printed);
+        Assert.DoesNotContain("Exception", Printed);
     }
 }
