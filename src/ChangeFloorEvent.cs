@@ -27,9 +27,12 @@ public class ChangeFloorEvent : MonoBehaviour
 		Debug.Log (UrlPath.FloorUrl + "/" + name + ".jpg");
 		WWW www = new WWW (UrlPath.FloorUrl + "/" + name + ".jpg");
 		yield return www;
-		// A failed download is still cached, so later picks of this name reuse it.
-		_dataClass.FloorDic.Add (name, www.texture);
-		ChangeFloorTexture (www.texture);
+		// A failed download changes nothing and is not cached, so a later pick downloads again.
+		if (www.error != null) { Debug.Log (www.error); yield break; }
+		_dataClass.FloorDic [name] = www.texture;
+		// Shown only while it is still the latest pick, so a slower download can't replace a newer one.
+		if (name == this.name) ChangeFloorTexture (www.texture);
+		www.Dispose ();
 	}
 	
 	public void ChangeFloorTexture(Texture texture)

@@ -28,9 +28,12 @@ public class ChangeWallEvent : MonoBehaviour
 		Debug.Log (UrlPath.WallUrl + "/" + name + ".jpg");
 		WWW www = new WWW (UrlPath.WallUrl + "/" + name + ".jpg");
 		yield return www;
-		// Cached even when the download failed, so retries reuse the same result.
-		_dataClass.WallDic.Add (name, www.texture);
-		ChangeWallTexture (www.texture);
+		// A failed download changes nothing and is not cached, so a later pick downloads again.
+		if (www.error != null) { Debug.Log (www.error); yield break; }
+		_dataClass.WallDic [name] = www.texture;
+		// Shown only while it is still the latest pick, so a slower download can't replace a newer one.
+		if (name == this.name) ChangeWallTexture (www.texture);
+		www.Dispose ();
 	}
 	
 	public void ChangeWallTexture(Texture texture)

@@ -20,9 +20,16 @@ public class FurnishTests : Play
         Assert.Single(ServerLog.ToString().Split('\n'), l => l.Contains("W_04.jpg"));
         Assert.All(wall.Cast<Transform>(), p => Assert.Equal("W_04.jpg", TextureOf(p)));
 
-        // A texture the server lacks: the pieces get the download's placeholder and its name.
-        Run("send Canvas loadFloor OS_09", "wait 0.1");
-        Assert.All(floor.Cast<Transform>(), p => Assert.Equal(("?", "OS_09"), (TextureOf(p), p.GetComponent<testSaveName>().name)));
+        // A texture the server lacks changes nothing, and the next pick asks for it again.
+        Run("send Canvas loadFloor OS_09", "send Canvas loadWall W_09", "wait 0.1", "send Canvas loadFloor OS_09", "wait 0.1");
+        Assert.All(floor.Cast<Transform>(), p => Assert.Equal(("OS_01_floor03.jpg", "OS_01_floor03"), (TextureOf(p), p.GetComponent<testSaveName>().name)));
+        Assert.All(wall.Cast<Transform>(), p => Assert.Equal(("W_04.jpg", "W_04"), (TextureOf(p), p.GetComponent<testSaveName>().name)));
+        Assert.Equal(2, ServerLog.ToString().Split('\n').Count(l => l.Contains("OS_09.jpg")));
+
+        // A pick made while an earlier one still downloads is the one shown and saved.
+        Run("send Canvas loadFloor OS_01_floor01", "send Canvas loadFloor OS_01_floor03", "send Canvas loadWall W_02", "send Canvas loadWall W_04", "wait 0.1");
+        Assert.All(floor.Cast<Transform>(), p => Assert.Equal(("OS_01_floor03.jpg", "OS_01_floor03"), (TextureOf(p), p.GetComponent<testSaveName>().name)));
+        Assert.All(wall.Cast<Transform>(), p => Assert.Equal(("W_04.jpg", "W_04"), (TextureOf(p), p.GetComponent<testSaveName>().name)));
     }
 
     static Vector3 ScreenOf(GameObject piece) => Camera.main.WorldToScreenPoint(piece.transform.position + Vector3.up * 0.5f);
