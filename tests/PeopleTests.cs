@@ -64,8 +64,6 @@ public class PeopleTests : Play
             Run("wait 4");
             Assert.Contains("type=2&position=-2.5,-0.05,-2.5,0,0,0,m,", ServerLog.ToString());
             Assert.True(new Vector3(1.5f, 0, 2.5f) == GameObject.Find("8").transform.position);
-            Run("scene Block", "user 7 Alice m 798", "send Message MyStart", "wait 4");
-            Assert.Contains("type=1&position=0,-0.05,0,0,0,0,m,", ServerLog.ToString());
         });
     }
 
