@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -61,7 +59,7 @@ public class HallTests : Play
         // A piece with no bundle, and a frame (for a2) that the server lists without its files.
         StartServer(("hall/h1001.json", HallWith("[{\"name\":\"lamp\",\"position\":\"0,0,0\",\"rotation\":\"0,0,0\"},{\"name\":\"chair\",\"position\":\"2,0,2\",\"rotation\":\"0,45,0\"}]")),
             ("frames.json", "{\"94\":\"F_os_01\",\"95\":\"F_os_02\",\"96\":\"F_os_03\"}"),
-            ("expo/1001.json", File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "expo", "1001.json")).Replace("\"95\"", "\"96\"")));
+            ("expo/1001.json", Data("expo/1001.json").Replace("\"95\"", "\"96\"")));
         LoadHall();
         Assert.DoesNotContain("Exception", Printed);
         Assert.Null(GameObject.Find("lamp"));

@@ -47,10 +47,14 @@ public abstract class Play : IDisposable
 
     protected string Printed => output.ToString();
 
+    // The server stand-in's data as the tests carry it, and the text of one of its files.
+    static string DataFolder => Path.Combine(AppContext.BaseDirectory, "data");
+    protected static string Data(string file) => File.ReadAllText(Path.Combine(DataFolder, file));
+
     // With changes, on a copy of the data with those files (path relative to data/, new text) replaced.
     protected void StartServer(params (string file, string text)[] changes)
     {
-        string data = Path.Combine(AppContext.BaseDirectory, "data");
+        string data = DataFolder;
         if (changes.Length > 0)
         {
             dataCopy = Path.Combine(Path.GetTempPath(), "expo-" + Guid.NewGuid());
@@ -87,7 +91,7 @@ public abstract class Play : IDisposable
     // Hall 1001's file with other stored furniture (a JSON list).
     protected static string HallWith(string furniture)
     {
-        JsonNode hall = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "hall", "h1001.json")));
+        JsonNode hall = JsonNode.Parse(Data("hall/h1001.json"));
         hall["furniturePosition"] = JsonNode.Parse(furniture);
         return hall.ToJsonString();
     }
