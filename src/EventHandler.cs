@@ -44,6 +44,6 @@ public class EventHandler
 			EventTable.Add (name, handler);
 		} else {
 			EventTable[name]=handler;
-		};
+		}
 	}
 }

@@ -88,7 +88,7 @@ public class FurnitureEvent : MonoBehaviour
 		GO.transform.position = RandomNum(GO,g);
 		// PresentObject becomes the new copy, which the rotation handler turns while the mouse is
 		// held.
-		_dataClass.PresentObject = Instantiate(GO) as GameObject;
+		_dataClass.PresentObject = Instantiate(GO);
 		_dataClass.PresentObject.GetComponent<Renderer>().material.SetColor("_OutlineColor", new Color(241, 255, 0, 1));
 		_dataClass.PresentObject.transform.parent = jiaju.transform;
 	}

@@ -82,9 +82,7 @@ public class LoadExistingFurniture : MonoBehaviour
     public void Furniture(GameObject g, string json)
     {
      
-        // The empty GameObject is replaced at once by the clone on the next line.
-        GameObject ga = new GameObject();
-        ga = Instantiate(g) as GameObject;
+        GameObject ga = Instantiate(g);
         ga.AddComponent<MouseDownEvent>();
         ga.AddComponent<BoxCollider>();
         ga.transform.parent = GameObject.Find("Furniture").transform;

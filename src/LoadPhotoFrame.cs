@@ -59,7 +59,7 @@ public class LoadPhotoFrame : MonoBehaviour {
 		if (www.error != null) { Debug.Log(www.error); yield break; }
 		// The key is the last part of data: the part after the bar, or the whole name without one.
 		_dataClass.AddPhotoFrame(data[data.Length - 1],www.assetBundle.mainAsset);
-		www=new WWW(UrlPath.PhotoFrameUrl+"/"+name+("/")+name+"_Angle.assetbundle");
+		www=new WWW(UrlPath.PhotoFrameUrl+"/"+name+"/"+name+"_Angle.assetbundle");
 		yield return www;
 		if (www.error != null) { Debug.Log(www.error); yield break; }
 		_dataClass.AddPhotoFrame(data[data.Length - 1]+"_Angle",www.assetBundle.mainAsset);

@@ -85,8 +85,7 @@ public class MoblioConller : MonoBehaviour
 			// jump lasts; it is reset to the original 40 only on a grounded frame.
 			_gravity += _addgravity;
 			//Y轴方向上的移动方向受重力影响
-			float gravityStep = _gravity * Time.deltaTime;
-			_moveDirection.y -= gravityStep;
+			_moveDirection.y -= _gravity * Time.deltaTime;
 		}
 		
 		if (Input.GetKeyUp("f") && _grounded && _playerstate == PlayerState.STATE_IDLE)
@@ -96,7 +95,7 @@ public class MoblioConller : MonoBehaviour
 		
 		// Idle only when there is no horizontal motion and the direction is not all zero; attack
 		// is never overwritten here.
-		if (_moveDirection.x == 0f && _moveDirection.z == 0f && _grounded && _playerstate != PlayerState.STATE_ATTACK && _moveDirection != Vector3.zero && _playerstate != PlayerState.STATE_ATTACK)
+		if (_moveDirection.x == 0f && _moveDirection.z == 0f && _grounded && _playerstate != PlayerState.STATE_ATTACK && _moveDirection != Vector3.zero)
 		{
 			_playerstate = PlayerState.STATE_IDLE;
 		}

@@ -22,7 +22,7 @@ public class ModelLoad : MonoBehaviour {
 		string[] temp=url.Split('/');
 
 		// Cache key is the last path segment, cut at the first comma.
-		string name=temp[temp.Length-1].ToString().Split(',')[0];
+		string name=temp[temp.Length-1].Split(',')[0];
 		if (_dataClass.BuildData.ContainsKey (name)) {
 			readModel (_dataClass.BuildData [name] as GameObject,jsonUrl);
 		} else {

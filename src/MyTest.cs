@@ -32,9 +32,8 @@ public class MyTest : MonoBehaviour
         yield return www;
         if (www.error != null) yield break;
 
-        string myMyMy = www.text;
-        Debug.Log(myMyMy);
-        others = ToolFile.JsonDeserializeDics(myMyMy);
+        Debug.Log(www.text);
+        others = ToolFile.JsonDeserializeDics(www.text);
         // userposition is serialized again and parsed again so its fields can be read as a
         // dictionary.
         ha = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(others["userposition"]));

@@ -30,8 +30,7 @@ public class POtherMove : MonoBehaviour
         //接收
         for (int i = 0; i < o.Count; i++)
         {
-            Dictionary<string, object> t = new Dictionary<string, object>();
-            t = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[i]));
+            Dictionary<string, object> t = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[i]));
 
             PersonPosition = t["position"].ToString();
             Debug.Log(PersonPosition);
@@ -41,10 +40,10 @@ public class POtherMove : MonoBehaviour
             // skipped.
             if (PersonPosition.IndexOf(",") != -1)
             {         
-                tPosition = new Vector3(float.Parse(PersonPosition.Split(',')[0].ToString(), CultureInfo.InvariantCulture),
-                            float.Parse(PersonPosition.Split(',')[1].ToString(), CultureInfo.InvariantCulture), float.Parse(PersonPosition.Split(',')[2].ToString(), CultureInfo.InvariantCulture));
+                tPosition = new Vector3(float.Parse(PersonPosition.Split(',')[0], CultureInfo.InvariantCulture),
+                            float.Parse(PersonPosition.Split(',')[1], CultureInfo.InvariantCulture), float.Parse(PersonPosition.Split(',')[2], CultureInfo.InvariantCulture));
                 // Only yaw is applied; the sender's pitch and roll are dropped.
-                tRotation = new Vector3(0, float.Parse(PersonPosition.Split(',')[4].ToString(), CultureInfo.InvariantCulture), 0);
+                tRotation = new Vector3(0, float.Parse(PersonPosition.Split(',')[4], CultureInfo.InvariantCulture), 0);
 
                 // The serialized userId doubles as the GameObject name, so a name lookup tells
                 // whether this visitor already has an avatar.
@@ -53,23 +52,23 @@ public class POtherMove : MonoBehaviour
                     GameObject o;
                     // An empty value or "m" gives the male prefab; any other value gives the
                     // female one.
-                    if (PersonPosition.Split(',')[6].ToString() == "m" || PersonPosition.Split(',')[6].ToString() == string.Empty)
+                    if (PersonPosition.Split(',')[6] == "m" || PersonPosition.Split(',')[6] == string.Empty)
                     {
-                        Debug.Log(PersonPosition.Split(',')[7].ToString());
+                        Debug.Log(PersonPosition.Split(',')[7]);
                         o = Instantiate(Resources.Load("PMan"), tPosition, this.transform.rotation) as GameObject;
                         // Field 7 equal to ok followed by a quote means no outfit change. Any
                         // other value must parse as an int, or int.Parse throws.
-                        if (PersonPosition.Split(',')[7].ToString() != "ok\"")
+                        if (PersonPosition.Split(',')[7] != "ok\"")
                         {
-                            o.transform.GetChild(1).GetComponent<OManClose>().ChangeClose(int.Parse(PersonPosition.Split(',')[7].ToString()));
+                            o.transform.GetChild(1).GetComponent<OManClose>().ChangeClose(int.Parse(PersonPosition.Split(',')[7]));
                         }
                     }
                     else
                     {
                         o = Instantiate(Resources.Load("PWoman"), tPosition, this.transform.rotation) as GameObject;
-                        if (PersonPosition.Split(',')[7].ToString() != "ok\"")
+                        if (PersonPosition.Split(',')[7] != "ok\"")
                         {
-                            o.transform.GetChild(1).GetComponent<OWomanClose>().ChangeClose(int.Parse(PersonPosition.Split(',')[7].ToString()));
+                            o.transform.GetChild(1).GetComponent<OWomanClose>().ChangeClose(int.Parse(PersonPosition.Split(',')[7]));
                         }
                     }
                     o.name = ToolFile.JsonSerialize(t["userId"]);
@@ -80,13 +79,13 @@ public class POtherMove : MonoBehaviour
                     if (PersonPosition.Split(',').Length > 9)
                     {
 
-                        if (PersonPosition.Split(',')[9].ToString().Contains("\\u"))
+                        if (PersonPosition.Split(',')[9].Contains("\\u"))
                         {
-                            o.GetComponent<OtherUser>().name = ToolFile.UniconToString(PersonPosition.Split(',')[9].ToString());
+                            o.GetComponent<OtherUser>().name = ToolFile.UniconToString(PersonPosition.Split(',')[9]);
                         }
                         else
                         {
-                            o.GetComponent<OtherUser>().name = PersonPosition.Split(',')[9].ToString();
+                            o.GetComponent<OtherUser>().name = PersonPosition.Split(',')[9];
                         }
                     }
                 }

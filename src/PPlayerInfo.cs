@@ -40,7 +40,6 @@ public class PPlayerInfo : MonoBehaviour
     void SenM()
     {
         UserData userData = UserData.Initialize();
-        userData = UserData.Initialize();
 
         // Reports whichever rig is active. If none is found, the last one found is used.
         if (GameObject.Find("FirstPlayer") != null)
@@ -80,7 +79,6 @@ public class PPlayerInfo : MonoBehaviour
     {
         WWW www = new WWW(url);
         yield return www;
-        string dicString = www.text;
         other = www.text;
         www.Dispose();
 

@@ -21,8 +21,7 @@ public class PavTest : MonoBehaviour
     {
         WWW www = new WWW(url);
         yield return www;
-        string dicString = www.text;
-        others = ToolFile.JsonDeserializeDics(dicString);
+        others = ToolFile.JsonDeserializeDics(www.text);
         // Throws if the reply has no "userposition" key.
         ha = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(others["userposition"]));
         myLine = ToolFile.JsonSerialize(ha["linenumber"]);

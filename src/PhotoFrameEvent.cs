@@ -81,8 +81,7 @@ public class PhotoFrameEvent : MonoBehaviour
 
 		if (TempPhotoFrame.transform.childCount > 0) {
 			for (int i = 0; i < TempPhotoFrame.transform.childCount; i++) {
-				GameObject f = TempPhotoFrame.transform.GetChild (i).gameObject;
-				Destroy (f);
+				Destroy (TempPhotoFrame.transform.GetChild (i).gameObject);
 			}
 		}
 
@@ -137,16 +136,14 @@ public class PhotoFrameEvent : MonoBehaviour
 			// The original with this artwork id is hidden rather than destroyed, and the new copy
 			// takes its name.
 			if (h.transform.GetChild (i).name == artworkid) {
-				GameObject y = h.transform.GetChild (i).gameObject;
-				y.SetActive (false);
+				h.transform.GetChild (i).gameObject.SetActive (false);
 			}
 		}
 		GameObject TempPhotoFrame = GameObject.Find ("TemporaryPicture");
 		if (TempPhotoFrame.transform.childCount > 0) {
 			for (int i = 0; i < TempPhotoFrame.transform.childCount; i++) {
 				if (TempPhotoFrame.transform.GetChild (i).name == artworkid) {
-					GameObject f = TempPhotoFrame.transform.GetChild (i).gameObject;
-					Destroy (f);
+					Destroy (TempPhotoFrame.transform.GetChild (i).gameObject);
 				}
 			}
 		}

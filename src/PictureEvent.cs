@@ -27,7 +27,7 @@ public class PictureEvent : MonoBehaviour
 		// Empty boards are built only once; while NullHuaBan has children none are added again.
 		if (GameObject.Find ("NullHuaBan").transform.childCount == 0) {
 			for (int i = 0; i < _dataClass.PicList.Count; i++) {
-				UnityEngine.Debug.Log (ToolFile.JsonSerialize(_dataClass.PicList));
+				Debug.Log (ToolFile.JsonSerialize(_dataClass.PicList));
 				// Slots whose id contains "null" mark empty positions and get a blank board at the
 				// matching TextureObj child; a slot the frame loader padded with null is none.
 				if (_dataClass.PicList [i] != null && _dataClass.PicList [i].IndexOf ("null") != -1) {
@@ -104,7 +104,7 @@ public class PictureEvent : MonoBehaviour
 				// fourth character of the name give the PicList slot.
 				if (h.transform.GetChild (i).transform.position == g.transform.position) {
 					GameObject k = h.transform.GetChild (i).gameObject;
-					_dataClass.PicList [int.Parse(k.name.Substring(4).ToString ())] = k.name; 
+					_dataClass.PicList [int.Parse(k.name.Substring(4))] = k.name; 
 					k.SetActive (true);
 				}
 			}
@@ -149,7 +149,6 @@ public class PictureEvent : MonoBehaviour
 		// A new artwork starts with the default frame "F_os_01", id 94.
 		_dataClass.TemporaryPhotoFrameData [data [0]] = "F_os_01|94";
 		loadHuaBan (_dataClass.PresentHuaBan.transform, _dataClass.PictureData [data [0]], "F_os_01|94", data [0], data [2]);
-		InitInterface init = GameObject.Find ("Initialize").GetComponent<InitInterface> ();
 		//加载成功后卸载资源
 		www.Dispose ();
 	}
@@ -198,7 +197,7 @@ public class PictureEvent : MonoBehaviour
 				_dataClass.PresentHuaBan.name = ToolFile.JsonDeserializeDics (www.text) ["artworkid"].ToString ();
 				_dataClass.PresentHuaBan.transform.parent = GameObject.Find ("GameObject").transform;
 			}
-		};
+		}
 	}
 
 	/// <summary>
@@ -266,8 +265,7 @@ public class PictureEvent : MonoBehaviour
 		if (h.transform.childCount > 0) {
 			for (int i = 0; i < h.transform.childCount; i++) {
 				if (h.transform.GetChild (i).name == child.name) {
-					GameObject g = h.transform.GetChild (i).gameObject;
-					g.SetActive (false);
+					h.transform.GetChild (i).gameObject.SetActive (false);
 				}
 			}
 		}
@@ -275,8 +273,7 @@ public class PictureEvent : MonoBehaviour
 		if (m.transform.childCount > 0) {
 			for (int i = 0; i < m.transform.childCount; i++) {
 				if (m.transform.GetChild (i).name == child.name) {
-					GameObject g = m.transform.GetChild (i).gameObject;
-					g.SetActive (false);
+					m.transform.GetChild (i).gameObject.SetActive (false);
 				}
 			}
 		}
@@ -288,8 +285,7 @@ public class PictureEvent : MonoBehaviour
 		if (TempPhotoFrame.transform.childCount > 0) {
 			for (int i = 0; i < TempPhotoFrame.transform.childCount; i++) {
 				if (TempPhotoFrame.transform.GetChild (i).name == artworkid) {
-					GameObject f = TempPhotoFrame.transform.GetChild (i).gameObject;
-					Destroy (f);
+					Destroy (TempPhotoFrame.transform.GetChild (i).gameObject);
 				}
 			}
 		}

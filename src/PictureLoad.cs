@@ -84,8 +84,8 @@ public class PictureLoad : MonoBehaviour {
 				// This text test rejects an entry that has any null field, not only a null
 				// artwork.
 				if (i < picListData.Count && ToolFile.JsonSerialize (picListData [i]).IndexOf ("null") == -1) {
-					Debug.Log (ToolFile.JsonSerialize (picListData [i]).ToString ());
-					string json=ToolFile.JsonSerialize (picListData [i]).ToString();
+					Debug.Log (ToolFile.JsonSerialize (picListData [i]));
+					string json=ToolFile.JsonSerialize (picListData [i]);
 					Debug.Log(ToolFile.JsonDeserializeDics(json)["artworkid"].ToString());
 					Debug.Log (ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["urlArtwork"].ToString());
 
@@ -115,8 +115,6 @@ public class PictureLoad : MonoBehaviour {
 							// texture and skips the authorization and list entries.
 							_dataClass.PictureData.Add (ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["artworkid"].ToString(), www.texture);
 
-							string urlArtwork=ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["urlArtwork"].ToString();
-
 							loadHuaBan(a.GetChild(i),www.texture,ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["frameid"].ToString(),ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["artworkid"].ToString(),ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["artworkType"].ToString());
 							ToolFile.GarbageCollection ();
 						} else {
@@ -125,7 +123,7 @@ public class PictureLoad : MonoBehaviour {
 								videoUrl = url;
 								url=url.Substring(0,url.IndexOf(".mp4"))+".jpg";
 							}
-							loadHuaBan(a.GetChild(i),_dataClass.PictureData[ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["artworkid"].ToString()] as Texture,ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["frameid"].ToString(),ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["artworkid"].ToString(),ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["artworkType"].ToString());
+							loadHuaBan(a.GetChild(i),_dataClass.PictureData[ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["artworkid"].ToString()],ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["frameid"].ToString(),ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["artworkid"].ToString(),ToolFile.JsonDeserializeDics (ToolFile.JsonSerialize (picListData [i]))["artworkType"].ToString());
 						}
 					}
 				} else if (!_dataClass.TemporaryPhotoFrameData.ContainsKey ("null"+i)) {
@@ -150,9 +148,9 @@ public class PictureLoad : MonoBehaviour {
 	private void loadHuaBan(Transform child,Texture texture,string frameId,string artworkid,string artworkType)
 	{
 		if (artworkType.Equals("img")) {
-			g = (GameObject)Instantiate (Resources.Load ("huaban", typeof(GameObject))) as GameObject;
+			g = Instantiate (Resources.Load ("huaban", typeof(GameObject))) as GameObject;
 		} else {
-			g = (GameObject)Instantiate (Resources.Load ("videohuaban", typeof(GameObject))) as GameObject;
+			g = Instantiate (Resources.Load ("videohuaban", typeof(GameObject))) as GameObject;
 			g.transform.GetChild (0).GetComponent<MediaPlayerCtrl> ().m_strFileName=videoUrl;
 		}
 

@@ -65,7 +65,6 @@ public class PlayerInfo : MonoBehaviour {
     IEnumerator UploadJson(string url) {
         WWW www = new WWW(url);
         yield return www;
-        string dicString = www.text;
         // other holds the raw reply from the most recent upload that finished.
         other = www.text;
         Debug.Log(www.text);

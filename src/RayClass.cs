@@ -75,7 +75,6 @@ public class RayClass : MonoBehaviour {
 
             }
         }
-        transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
     }
 
     // //是否是方法调用前时的屏幕间距离要比现间距大小
@@ -84,6 +83,6 @@ public class RayClass : MonoBehaviour {
         var lastDis = Vector2.Distance(lastV1, lastV2);
         var curDis = Vector2.Distance(curV1, curV2);
         // Equal distances count as shrinking.
-        return lastDis < curDis ? true : false;
+        return lastDis < curDis;
     }
 }

@@ -33,7 +33,6 @@ public class TextureLoad : MonoBehaviour {
 	/// <param name="url">URL.贴图所在的地址</param>
 	public void LoadModelTexture(string url){
 		_dataClass=DataClass.Initialize ();
-		InitInterface initInterface = GameObject.Find ("Initialize").GetComponent<InitInterface> ();
 		jsonData=ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(_dataClass.TextureBateData)["expoPosition"]));
 		StartCoroutine (setTexture (url));
 	}
