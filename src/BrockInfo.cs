@@ -5,7 +5,7 @@ public class BrockInfo : MonoBehaviour {
 	public static long UserID;
 	public static Vector3 myPosition;
 	void Start(){
-		myPosition = new Vector3 (0f,0f,0f);
+		myPosition = Vector3.zero;
 	}
 
 	//按钮

@@ -4,7 +4,7 @@ using System.Collections;
 public class InPav : MonoBehaviour {	// Use this for initialization
 	void Start () {
 		// Zero vector means no saved spot, so a real spawn at the origin is never restored.
-		if(BrockInfo.myPosition != new Vector3(0f,0f,0f)){
+		if(BrockInfo.myPosition != Vector3.zero){
 			transform.position = BrockInfo.myPosition;
 		}
 	}

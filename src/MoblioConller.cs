@@ -29,7 +29,7 @@ public class MoblioConller : MonoBehaviour
 		_moveDirection = Vector3.zero;	//移动方向
 		//最新移动方向：记录角色朝向
 		_lastDirection = Vector3.zero;
-		_originalRotation = new Quaternion (0, 0, 0, 1);//初始角度
+		_originalRotation = Quaternion.identity;//初始角度
 		_grounded = true;//判断是否站立于地面
 		_playerstate = PlayerState.STATE_READY;//角色状态
         // Starts with a downward component so the idle test below, which needs a non-zero

@@ -51,7 +51,7 @@ public class PFTChange : MonoBehaviour
             firstPlayer.transform.eulerAngles = manPlayer.transform.eulerAngles;
             // The first child's local rotation is zeroed, so returning to first person starts with
             // a level view.
-            firstPlayer.transform.GetChild(0).localEulerAngles = new Vector3(0, 0, 0);
+            firstPlayer.transform.GetChild(0).localEulerAngles = Vector3.zero;
             firstPlayer.SetActive(true);
             manPlayer.SetActive(false);
             rightJoystick.enable = true;
@@ -63,7 +63,7 @@ public class PFTChange : MonoBehaviour
         {
             firstPlayer.transform.position = womanPlayer.transform.position;
             firstPlayer.transform.eulerAngles = womanPlayer.transform.eulerAngles;
-            firstPlayer.transform.GetChild(0).localEulerAngles = new Vector3(0, 0, 0);
+            firstPlayer.transform.GetChild(0).localEulerAngles = Vector3.zero;
             firstPlayer.SetActive(true);
             womanPlayer.SetActive(false);
             rightJoystick.enable = true;

@@ -246,7 +246,7 @@ public class PictureEvent : MonoBehaviour
 		// Empty boards always use the first entry of PhotoList as their frame.
 		init.eventHandler.EventTable ["photoFrameData"] ((_dataClass.PhotoFrame [_dataClass.PhotoList [0]] as GameObject).name + "|" + _dataClass.PhotoList [0]);
 
-		g.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
+		g.transform.localScale = Vector3.one;
 		// Empty boards sit turned 90 degrees on y against their reference child.
 		g.transform.eulerAngles = new Vector3 (child.transform.eulerAngles.x, child.transform.eulerAngles.y - 90f, child.transform.eulerAngles.z);
  	}
