@@ -13,16 +13,16 @@ public class BrockInfo : MonoBehaviour {
 		// Only 0 and 1 toggle; any other gender value leaves it and the prompt unchanged.
 		if (gender == 1) {
 			gender = 0;
-			Six(0);
+			ShowPrompt(0);
 		} else if (gender == 0) {
 			gender = 1;
-			Six(1);
+			ShowPrompt(1);
 		} 
 	}
 	/// <summary>
 	/// Needs child 1 with a Text on its own child 0; hiding then reshowing restarts the prompt.
 	/// </summary>
-	void Six(int x){
+	void ShowPrompt(int x){
 		//关闭使用说明
 		if (transform.GetChild (1).gameObject.activeSelf)
 			transform.GetChild (1).gameObject.SetActive (false);

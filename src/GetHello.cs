@@ -12,8 +12,8 @@ public class GetHello : MonoBehaviour {
 
     public static GameObject men;
     float t = 0;
-    Dictionary<string, object> others = new Dictionary<string, object>();
-    List<object> o = new List<object>();
+    Dictionary<string, object> reply = new Dictionary<string, object>();
+    List<object> greetings = new List<object>();
 
     // Use this for initialization
     void Start () {
@@ -34,41 +34,41 @@ public class GetHello : MonoBehaviour {
     void GetH()
     {
         UserData userData = UserData.Initialize();
-        StartCoroutine(G(UrlPath.GetHello + userData.UserId));
+        StartCoroutine(ReceiveHello(UrlPath.GetHello + userData.UserId));
     }
 
-    IEnumerator G(string url)
+    IEnumerator ReceiveHello(string url)
     {
         UserData userData = UserData.Initialize();
         WWW www = new WWW(url);
         yield return www;
         if (www.error != null) yield break;
-        others = ToolFile.JsonDeserializeDics(www.text);
+        reply = ToolFile.JsonDeserializeDics(www.text);
         // Expects an "object" array. An empty array shows nothing.
-        o = ToolFile.JsonDeserializeList(ToolFile.JsonSerialize(others["object"]));
-        if(o.Count>0)
+        greetings = ToolFile.JsonDeserializeList(ToolFile.JsonSerialize(reply["object"]));
+        if(greetings.Count>0)
         {
             if(Internationalization.inter == "en")
             {
                 // The newest entry is the last one. senduserId, serialized, must equal a scene
                 // object's name that has an OtherUser component.
-                if (last != GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name + " just greeted you!")
+                if (last != GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(greetings[greetings.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name + " just greeted you!")
                 {
-                    myText.transform.GetChild(1).GetChild(1).GetComponent<UnityEngine.UI.Text>().text = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name + " just greeted you!";
-                    last = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name + " just greeted you!";
+                    myText.transform.GetChild(1).GetChild(1).GetComponent<UnityEngine.UI.Text>().text = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(greetings[greetings.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name + " just greeted you!";
+                    last = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(greetings[greetings.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name + " just greeted you!";
                     myText.GetComponent<DesMassage>().t = 0;
-                    men = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count - 1]))["senduserId"]));
+                    men = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(greetings[greetings.Count - 1]))["senduserId"]));
                     myText.gameObject.SetActive(true);
                 }
             }
-            else if (last != GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name + "刚刚向您打招呼")
+            else if (last != GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(greetings[greetings.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name + "刚刚向您打招呼")
             {
                 myText.gameObject.SetActive(true);
-                string name = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name;
+                string name = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(greetings[greetings.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name;
                 myText.transform.GetChild(1).transform.GetChild(1).gameObject.GetComponent<UnityEngine.UI.Text>().text = name + "刚刚向您打招呼";
-                last = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name + "刚刚向您打招呼";
+                last = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(greetings[greetings.Count - 1]))["senduserId"])).GetComponent<OtherUser>().name + "刚刚向您打招呼";
                 myText.GetComponent<DesMassage>().t = 0;
-                men = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[o.Count - 1]))["senduserId"]));
+                men = GameObject.Find(ToolFile.JsonSerialize(ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(greetings[greetings.Count - 1]))["senduserId"]));
             }
         }
     }

@@ -19,7 +19,7 @@ public class HiUI : MonoBehaviour {
         {
             myTime -= Time.deltaTime;
         }
-        if(SayHello.isTure && myTime <= 0)
+        if(SayHello.isSelected && myTime <= 0)
         {
             say.SetActive(true);
         }

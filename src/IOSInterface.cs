@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 public class IOSInterface : AbstractClass
 {
     [DllImport("__Internal")]
-    private static extern void _OpenUserList(string textureName);
+    private static extern void _OpenUserList(string show);
     [DllImport("__Internal")]
     private static extern void _OpenChatRoom(string show);
 

@@ -36,7 +36,7 @@ public class InitInterface : MonoBehaviour {
     private LoadExistingFurniture loadExistingFurniture;
     private SaveData saveData;
 
-    public void Instance(AbstractClass abstrace)
+    public void Instance(AbstractClass abstractClass)
     {
         eventHandler = EventHandler.Instance();
         // Each block registers its handlers only when its scene object exists, so a scene lacking
@@ -99,23 +99,23 @@ public class InitInterface : MonoBehaviour {
         }
         // The platform handlers are registered in every scene because they do not depend on scene
         // objects.
-        eventHandler.addEventHandler("OpenUserList", abstrace.OpenUserList);
-        eventHandler.addEventHandler("OpenChatRoom", abstrace.OpenChatRoom);
-        eventHandler.addEventHandler("ThumbUp", abstrace.ThumbUp);
-        eventHandler.addEventHandler("OpenShare", abstrace.OpenShare);
-        eventHandler.addEventHandler("OpenButton", abstrace.OpenButton);
-        eventHandler.addEventHandler("Finish", abstrace.Finish);
-        eventHandler.addEventHandler("GetUserData", abstrace.GetUserData);
-        eventHandler.addEventHandler("OpenPictureList", abstrace.OpenPictureList);
-        eventHandler.addEventHandler("OpenPhotoFrameList", abstrace.OpenPhotoFrameList);
-        eventHandler.addEventHandler("OpenMessage", abstrace.OpenMessage);
-        eventHandler.addEventHandler("OpenArtInfo", abstrace.OpenArtInfo);
-        eventHandler.addEventHandler("IsSaveData", abstrace.IsSaveData);
-        eventHandler.addEventHandler("OpenMall", abstrace.OpenMall);
-        eventHandler.addEventHandler("GoToExpo", abstrace.GoToExpo);
-        eventHandler.addEventHandler("SaveOk", abstrace.SaveOk);
-        eventHandler.addEventHandler("SaveFailure", abstrace.SaveFailure);
-        // This must stay after the registration at line 98, since indexing EventTable with a key
+        eventHandler.addEventHandler("OpenUserList", abstractClass.OpenUserList);
+        eventHandler.addEventHandler("OpenChatRoom", abstractClass.OpenChatRoom);
+        eventHandler.addEventHandler("ThumbUp", abstractClass.ThumbUp);
+        eventHandler.addEventHandler("OpenShare", abstractClass.OpenShare);
+        eventHandler.addEventHandler("OpenButton", abstractClass.OpenButton);
+        eventHandler.addEventHandler("Finish", abstractClass.Finish);
+        eventHandler.addEventHandler("GetUserData", abstractClass.GetUserData);
+        eventHandler.addEventHandler("OpenPictureList", abstractClass.OpenPictureList);
+        eventHandler.addEventHandler("OpenPhotoFrameList", abstractClass.OpenPhotoFrameList);
+        eventHandler.addEventHandler("OpenMessage", abstractClass.OpenMessage);
+        eventHandler.addEventHandler("OpenArtInfo", abstractClass.OpenArtInfo);
+        eventHandler.addEventHandler("IsSaveData", abstractClass.IsSaveData);
+        eventHandler.addEventHandler("OpenMall", abstractClass.OpenMall);
+        eventHandler.addEventHandler("GoToExpo", abstractClass.GoToExpo);
+        eventHandler.addEventHandler("SaveOk", abstractClass.SaveOk);
+        eventHandler.addEventHandler("SaveFailure", abstractClass.SaveFailure);
+        // This must stay after the GetUserData registration above, since indexing EventTable with a key
         // that is not yet present throws.
         eventHandler.EventTable["GetUserData"].Invoke("33dd12f4-2c19-4339-b335-c24513bba7cd");
     }

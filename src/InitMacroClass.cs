@@ -1,9 +1,9 @@
 using UnityEngine;
 
 public class InitMacroClass : MonoBehaviour {
-    private AbstractClass abstraceClass;
+    private AbstractClass abstractClass;
 
-    private InitInterface initInterfae;
+    private InitInterface initInterface;
 
     private DataClass _dataClass;
 
@@ -11,27 +11,27 @@ public class InitMacroClass : MonoBehaviour {
     {
         _dataClass = DataClass.Initialize();
 #if UNITY_ANDROID
-        abstraceClass =InterfaceFactory.InterfaceInstance("Android");
+        abstractClass =InterfaceFactory.InterfaceInstance("Android");
         Debug.Log("and");
         _dataClass.Terrace = "android"; 
 #elif UNITY_IPHONE||UNITY_IOS
-        abstraceClass=InterfaceFactory.InterfaceInstance("IOS");
+        abstractClass=InterfaceFactory.InterfaceInstance("IOS");
         Debug.Log("ios");
         _dataClass.Terrace = "ios"; 
 #elif UNITY_WEBGL
-        abstraceClass=InterfaceFactory.InterfaceInstance("Web");
+        abstractClass=InterfaceFactory.InterfaceInstance("Web");
         Debug.Log("web");
         _dataClass.Terrace = "webgl"; 
 #elif UNITY_STANDALONE_WIN
-        abstraceClass=InterfaceFactory.InterfaceInstance("Window");
+        abstractClass=InterfaceFactory.InterfaceInstance("Window");
         Debug.Log("window");
         _dataClass.Terrace = "window"; 
 #elif UNITY_STANDALONE_OSX
-		abstraceClass=InterfaceFactory.InterfaceInstance("Mac");
+		abstractClass=InterfaceFactory.InterfaceInstance("Mac");
         Debug.Log("mac");
         _dataClass.Terrace = "mac"; 
 #endif
-        initInterfae = GameObject.Find("Initialize").GetComponent<InitInterface>();
-        initInterfae.Instance(abstraceClass);
+        initInterface = GameObject.Find("Initialize").GetComponent<InitInterface>();
+        initInterface.Instance(abstractClass);
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class InterfaceFactory : MonoBehaviour
 {
-    private static AbstractClass abstraceClass = null;
+    private static AbstractClass abstractClass = null;
 
     /// <summary>
     /// Exact, case-sensitive match. An unknown name returns the previous bridge, or null if none
@@ -12,19 +12,19 @@ public class InterfaceFactory : MonoBehaviour
     {
         if (factory.Equals("Android"))
         {
-            abstraceClass = new AndroidInterface();
+            abstractClass = new AndroidInterface();
         }
 
         if (factory.Equals("IOS"))
         {
-            abstraceClass = new IOSInterface();
+            abstractClass = new IOSInterface();
         }
 
         if (factory.Equals("Web"))
         {
             Debug.Log(factory);
-            abstraceClass = new WebInterface();
+            abstractClass = new WebInterface();
         }
-        return abstraceClass;
+        return abstractClass;
     }
 }

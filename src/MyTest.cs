@@ -11,8 +11,8 @@ public class MyTest : MonoBehaviour
     /// </summary>
     public static string myLine;
 
-    Dictionary<string, object> others= new Dictionary<string, object>();
-    Dictionary<string, object> ha = new Dictionary<string, object>();
+    Dictionary<string, object> reply= new Dictionary<string, object>();
+    Dictionary<string, object> userPosition = new Dictionary<string, object>();
 
     public void Start()
     {
@@ -23,23 +23,23 @@ public class MyTest : MonoBehaviour
     void Ha()
     {
         UserData _userData = UserData.Initialize();
-        StartCoroutine(Six(UrlPath.LoinUrl + _userData.UserId + "&expoId=" + _userData.ExpoId+"&type=1"));
+        StartCoroutine(LoadLineNumber(UrlPath.LoinUrl + _userData.UserId + "&expoId=" + _userData.ExpoId+"&type=1"));
     }
 
-    IEnumerator Six(string url)
+    IEnumerator LoadLineNumber(string url)
     {
         WWW www = new WWW(url);
         yield return www;
         if (www.error != null) yield break;
 
         Debug.Log(www.text);
-        others = ToolFile.JsonDeserializeDics(www.text);
+        reply = ToolFile.JsonDeserializeDics(www.text);
         // userposition is serialized again and parsed again so its fields can be read as a
         // dictionary.
-        ha = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(others["userposition"]));
+        userPosition = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(reply["userposition"]));
         // A failed request, or a reply without userposition or linenumber (the indexer throws),
         // leaves myLine as it was.
-        myLine = ToolFile.JsonSerialize(ha["linenumber"]);
+        myLine = ToolFile.JsonSerialize(userPosition["linenumber"]);
     }
   
 }

@@ -11,7 +11,7 @@ public class PMapMove : MonoBehaviour
     private float t = 0;
     private float m = 0;
     DataClass _dataClass;
-    private Vector3 modolPosition;
+    private Vector3 modelPosition;
 
     void Start()
     {
@@ -25,7 +25,7 @@ public class PMapMove : MonoBehaviour
             {
                 // The model's screen position limits panning: a direction applies only while the
                 // model is still on screen on that side.
-                modolPosition = Camera.main.WorldToScreenPoint(_dataClass.Model.transform.position);
+                modelPosition = Camera.main.WorldToScreenPoint(_dataClass.Model.transform.position);
 
                 if (Input.GetMouseButtonDown(0))
                 {
@@ -44,22 +44,22 @@ public class PMapMove : MonoBehaviour
                     m = 0;
                 }
 
-                if (modolPosition.x < Screen.width && move.x > start.x)
+                if (modelPosition.x < Screen.width && move.x > start.x)
                 {
                     // Speed grows with the drag. A 100-pixel drag pans at 100 * 0.5 = 50 units per
                     // second.
                     this.transform.Translate(-Vector3.right * Time.deltaTime * (move.x - start.x) * 0.5f);
                 }
-                if (modolPosition.x > 0 && move.x < start.x)
+                if (modelPosition.x > 0 && move.x < start.x)
                 {
                     this.transform.Translate(-Vector3.right * Time.deltaTime * (move.x - start.x) * 0.5f);
                 }
 
-                if (modolPosition.y < Screen.height && move.y > start.y)
+                if (modelPosition.y < Screen.height && move.y > start.y)
                 {
                     this.transform.Translate(-Vector3.up * Time.deltaTime * (move.y - start.y) * 0.5f);
                 }
-                if (modolPosition.y > 0 && move.y < start.y)
+                if (modelPosition.y > 0 && move.y < start.y)
                 {
                     this.transform.Translate(-Vector3.up * Time.deltaTime * (move.y - start.y) * 0.5f);
                 }

@@ -10,9 +10,9 @@ public class POtherMove : MonoBehaviour
 {
     Vector3 tPosition;
     Vector3 tRotation;
-    Dictionary<string, object> others = new Dictionary<string, object>();
+    Dictionary<string, object> reply = new Dictionary<string, object>();
     string PersonPosition = string.Empty;
-    List<object> o = new List<object>();
+    List<object> visitors = new List<object>();
     void Update()
     {
 
@@ -21,18 +21,18 @@ public class POtherMove : MonoBehaviour
     public void Ha()
     {
         // If the reply has no "object" key, the list from the previous reply is processed again.
-        others = ToolFile.JsonDeserializeDics(PPlayerInfo.other);
-        if (others.ContainsKey("object"))
-            o = ToolFile.JsonDeserializeList(ToolFile.JsonSerialize(others["object"]));
+        reply = ToolFile.JsonDeserializeDics(PPlayerInfo.other);
+        if (reply.ContainsKey("object"))
+            visitors = ToolFile.JsonDeserializeList(ToolFile.JsonSerialize(reply["object"]));
         // The visitors online: the others the server lists, and this one.
-        PeopleOnLine.size = o.Count + 1;
+        PeopleOnLine.size = visitors.Count + 1;
 
         //接收
-        for (int i = 0; i < o.Count; i++)
+        for (int i = 0; i < visitors.Count; i++)
         {
-            Dictionary<string, object> t = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(o[i]));
+            Dictionary<string, object> visitor = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(visitors[i]));
 
-            PersonPosition = t["position"].ToString();
+            PersonPosition = visitor["position"].ToString();
             Debug.Log(PersonPosition);
 
             // Comma fields read here: 0–2 position, 4 yaw, 6 sex, 7 outfit, 9 name; numbers have a
@@ -47,45 +47,45 @@ public class POtherMove : MonoBehaviour
 
                 // The serialized userId doubles as the GameObject name, so a name lookup tells
                 // whether this visitor already has an avatar.
-                if (GameObject.Find(ToolFile.JsonSerialize(t["userId"])) == null)
+                if (GameObject.Find(ToolFile.JsonSerialize(visitor["userId"])) == null)
                 {
-                    GameObject o;
+                    GameObject avatar;
                     // An empty value or "m" gives the male prefab; any other value gives the
                     // female one.
                     if (PersonPosition.Split(',')[6] == "m" || PersonPosition.Split(',')[6] == string.Empty)
                     {
                         Debug.Log(PersonPosition.Split(',')[7]);
-                        o = Instantiate(Resources.Load("PMan"), tPosition, this.transform.rotation) as GameObject;
+                        avatar = Instantiate(Resources.Load("PMan"), tPosition, this.transform.rotation) as GameObject;
                         // Field 7 equal to ok followed by a quote means no outfit change. Any
                         // other value must parse as an int, or int.Parse throws.
                         if (PersonPosition.Split(',')[7] != "ok\"")
                         {
-                            o.transform.GetChild(1).GetComponent<OManClose>().ChangeClose(int.Parse(PersonPosition.Split(',')[7]));
+                            avatar.transform.GetChild(1).GetComponent<OManClose>().ChangeClose(int.Parse(PersonPosition.Split(',')[7]));
                         }
                     }
                     else
                     {
-                        o = Instantiate(Resources.Load("PWoman"), tPosition, this.transform.rotation) as GameObject;
+                        avatar = Instantiate(Resources.Load("PWoman"), tPosition, this.transform.rotation) as GameObject;
                         if (PersonPosition.Split(',')[7] != "ok\"")
                         {
-                            o.transform.GetChild(1).GetComponent<OWomanClose>().ChangeClose(int.Parse(PersonPosition.Split(',')[7]));
+                            avatar.transform.GetChild(1).GetComponent<OWomanClose>().ChangeClose(int.Parse(PersonPosition.Split(',')[7]));
                         }
                     }
-                    o.name = ToolFile.JsonSerialize(t["userId"]);
-                    o.transform.eulerAngles = tRotation;
-                    o.transform.position = tPosition;
+                    avatar.name = ToolFile.JsonSerialize(visitor["userId"]);
+                    avatar.transform.eulerAngles = tRotation;
+                    avatar.transform.position = tPosition;
                     // userId must serialize to a whole number, or long.Parse throws.
-                    o.GetComponent<OtherUser>().userID = long.Parse(ToolFile.JsonSerialize(t["userId"]));
+                    avatar.GetComponent<OtherUser>().userID = long.Parse(ToolFile.JsonSerialize(visitor["userId"]));
                     if (PersonPosition.Split(',').Length > 9)
                     {
 
                         if (PersonPosition.Split(',')[9].Contains("\\u"))
                         {
-                            o.GetComponent<OtherUser>().name = ToolFile.UniconToString(PersonPosition.Split(',')[9]);
+                            avatar.GetComponent<OtherUser>().name = ToolFile.UniconToString(PersonPosition.Split(',')[9]);
                         }
                         else
                         {
-                            o.GetComponent<OtherUser>().name = PersonPosition.Split(',')[9];
+                            avatar.GetComponent<OtherUser>().name = PersonPosition.Split(',')[9];
                         }
                     }
                 }
@@ -93,19 +93,19 @@ public class POtherMove : MonoBehaviour
                 {
                     //smooth makes the other character movement not jitter
 
-                    GameObject.Find(ToolFile.JsonSerialize(t["userId"])).GetComponent<OPlayerMove>().des();
+                    GameObject.Find(ToolFile.JsonSerialize(visitor["userId"])).GetComponent<OPlayerMove>().des();
 
                     // Gaps over 20 units use Moving and gaps over 0.5 use PlayerMove. Under 0.5
                     // the avatar stays put, which keeps it from jittering.
-                    if (Vector3.Distance(GameObject.Find(ToolFile.JsonSerialize(t["userId"])).transform.position, tPosition) > 20)
+                    if (Vector3.Distance(GameObject.Find(ToolFile.JsonSerialize(visitor["userId"])).transform.position, tPosition) > 20)
                     {
-                        GameObject.Find(ToolFile.JsonSerialize(t["userId"])).GetComponent<OPlayerMove>().target = tPosition;
-                        GameObject.Find(ToolFile.JsonSerialize(t["userId"])).GetComponent<OPlayerMove>().Moving();
+                        GameObject.Find(ToolFile.JsonSerialize(visitor["userId"])).GetComponent<OPlayerMove>().target = tPosition;
+                        GameObject.Find(ToolFile.JsonSerialize(visitor["userId"])).GetComponent<OPlayerMove>().Moving();
                     }
-                    else if (Vector3.Distance(GameObject.Find(ToolFile.JsonSerialize(t["userId"])).transform.position, tPosition) > 0.5f)
+                    else if (Vector3.Distance(GameObject.Find(ToolFile.JsonSerialize(visitor["userId"])).transform.position, tPosition) > 0.5f)
                     {
-                        GameObject.Find(ToolFile.JsonSerialize(t["userId"])).GetComponent<OPlayerMove>().target = tPosition;
-                        GameObject.Find(ToolFile.JsonSerialize(t["userId"])).GetComponent<OPlayerMove>().PlayerMove();
+                        GameObject.Find(ToolFile.JsonSerialize(visitor["userId"])).GetComponent<OPlayerMove>().target = tPosition;
+                        GameObject.Find(ToolFile.JsonSerialize(visitor["userId"])).GetComponent<OPlayerMove>().PlayerMove();
                     }
 
                 }

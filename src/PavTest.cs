@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 public class PavTest : MonoBehaviour
 {
-    Dictionary<string, object> others = new Dictionary<string, object>();
-    Dictionary<string, object> ha = new Dictionary<string, object>();
+    Dictionary<string, object> reply = new Dictionary<string, object>();
+    Dictionary<string, object> userPosition = new Dictionary<string, object>();
     public static string myLine;
     /// <summary>
     /// Requests this visitor's entry and, once the reply arrives, stores its "linenumber" as JSON
@@ -14,16 +14,16 @@ public class PavTest : MonoBehaviour
     public void Ha()
     {
         UserData userData = UserData.Initialize();
-        StartCoroutine(Six(UrlPath.LoinUrl + userData.UserId + "&expoId=" + userData.ExpoId + "&type=2"));
+        StartCoroutine(LoadLineNumber(UrlPath.LoinUrl + userData.UserId + "&expoId=" + userData.ExpoId + "&type=2"));
     }
 
-    IEnumerator Six(string url)
+    IEnumerator LoadLineNumber(string url)
     {
         WWW www = new WWW(url);
         yield return www;
-        others = ToolFile.JsonDeserializeDics(www.text);
+        reply = ToolFile.JsonDeserializeDics(www.text);
         // Throws if the reply has no "userposition" key.
-        ha = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(others["userposition"]));
-        myLine = ToolFile.JsonSerialize(ha["linenumber"]);
+        userPosition = ToolFile.JsonDeserializeDics(ToolFile.JsonSerialize(reply["userposition"]));
+        myLine = ToolFile.JsonSerialize(userPosition["linenumber"]);
     }
 }

@@ -43,10 +43,10 @@ public class PictureEvent : MonoBehaviour
 	/// <summary>
 	/// 改变画作
 	/// </summary>
-	/// <param name="newArtorkId">artwork.</param>
-	public void OnChangePicture (string newArtorkId )
+	/// <param name="newArtworkId">artwork.</param>
+	public void OnChangePicture (string newArtworkId )
 	{
-		data = newArtorkId.Split (new char[]{ '|' });
+		data = newArtworkId.Split (new char[]{ '|' });
 		if (_dataClass == null) {
 			_dataClass = DataClass.Initialize ();
 		}
@@ -61,12 +61,12 @@ public class PictureEvent : MonoBehaviour
 			i = _dataClass.PicList.IndexOf (_dataClass.PresentHuaBan.name);
 			// The current board's frame data is read before it is overwritten; an empty board has
 			// none ("" or no entry), and then the other board is emptied instead.
-			String p1 = _dataClass.TemporaryPhotoFrameData.ContainsKey (name) ? _dataClass.TemporaryPhotoFrameData [name].ToString () : "";
+			String frameData = _dataClass.TemporaryPhotoFrameData.ContainsKey (name) ? _dataClass.TemporaryPhotoFrameData [name].ToString () : "";
 			_dataClass.PicList [_dataClass.PicList.IndexOf (data [0])] = _dataClass.PresentHuaBan.name;
-			_dataClass.TemporaryPhotoFrameData [data [0]] = p1;
+			_dataClass.TemporaryPhotoFrameData [data [0]] = frameData;
 			_dataClass.PicList [i] = data [0];
 			_dataClass.TemporaryPhotoFrameData [_dataClass.PresentHuaBan.name] = data [1];
-			if (p1 != "") {
+			if (frameData != "") {
 				loadHuaBan (_dataClass.PresentHuaBan.transform, _dataClass.PictureData [data [0]], _dataClass.TemporaryPhotoFrameData [data [0]].ToString (), data [0], data [2]);
 
 				loadHuaBan (h.transform, _dataClass.PictureData [_dataClass.PresentHuaBan.name], _dataClass.TemporaryPhotoFrameData [_dataClass.PresentHuaBan.name].ToString (), _dataClass.PresentHuaBan.name, data [2]);
@@ -83,7 +83,7 @@ public class PictureEvent : MonoBehaviour
 		} else {
 			// An artwork not on the wall is downloaded first, replacing the current board's
 			// artwork.
-			StartCoroutine (loadArtork (_dataClass.PresentHuaBan.name, newArtorkId));
+			StartCoroutine (loadArtwork (_dataClass.PresentHuaBan.name, newArtworkId));
 		}
 
 		//关闭更换画作界面
@@ -114,11 +114,11 @@ public class PictureEvent : MonoBehaviour
 	/// <summary>
 	/// 加载画作
 	/// </summary>
-	/// <param name="oldArtorkId">修改前的画作编号</param>
-	/// <param name="newArtorkId">修改后的编号|使用的下标</param>
-	IEnumerator loadArtork (string oldArtorkId, string newArtorkId)
+	/// <param name="oldArtworkId">修改前的画作编号</param>
+	/// <param name="newArtworkId">修改后的编号|使用的下标</param>
+	IEnumerator loadArtwork (string oldArtworkId, string newArtworkId)
 	{
-		data = newArtorkId.Split (new char[]{ '|' });
+		data = newArtworkId.Split (new char[]{ '|' });
 
 		Debug.Log (ToolFile.JsonSerialize (_dataClass.PicList));
 
@@ -156,14 +156,14 @@ public class PictureEvent : MonoBehaviour
 	public void AddPicture (string artworkId)
 	{
 		//改变picList
-		StartCoroutine (loadArtork (artworkId));
+		StartCoroutine (loadArtwork (artworkId));
 	}
 
 	/// <summary>
 	/// data[1] here is the board type passed to loadHuaBan, not frame data as in the swap path; like the
 	/// download path it is also recorded as the authorization.
 	/// </summary>
-	IEnumerator loadArtork (string artworkId)
+	IEnumerator loadArtwork (string artworkId)
 	{
 		//改变picList
 		if (_dataClass == null) {
@@ -293,7 +293,7 @@ public class PictureEvent : MonoBehaviour
 		if (type.Equals ("video")) {
 			//实例化有视频文件的类型
 			g = Instantiate (Resources.Load ("videohuaban", typeof(GameObject))) as GameObject;
-			// The new board is parked at (10,10,10) until Waitw moves it to its place.
+			// The new board is parked at (10,10,10) until WaitAndPlace moves it to its place.
 			g.transform.position = new Vector3 (10, 10, 10);
 		} else {
 			//实例化图片平面
@@ -324,14 +324,14 @@ public class PictureEvent : MonoBehaviour
 		init.eventHandler.EventTable ["photoFrameData"] (frameId);
 		// Placement waits half a second, giving the frame handler time to finish before the board
 		// moves.
-		StartCoroutine (Waitw (g, child));
+		StartCoroutine (WaitAndPlace (g, child));
 	}
 
-	IEnumerator Waitw (GameObject go, Transform childg)
+	IEnumerator WaitAndPlace (GameObject go, Transform slot)
 	{
 		yield return new WaitForSeconds(0.5f);
-		go.transform.eulerAngles = new Vector3 (childg.transform.eulerAngles.x, childg.transform.eulerAngles.y, childg.transform.eulerAngles.z);
-		go.transform.position = childg.transform.position;
+		go.transform.eulerAngles = new Vector3 (slot.transform.eulerAngles.x, slot.transform.eulerAngles.y, slot.transform.eulerAngles.z);
+		go.transform.position = slot.transform.position;
 	}
 
 }

@@ -6,13 +6,13 @@ using UnityEngine;
 public class SayHello : MonoBehaviour {
 
     float t = 4f;
-    public static bool isTure;
+    public static bool isSelected;
     public static long iD;
-    GameObject tar;
+    GameObject target;
 
 	// Use this for initialization
 	void Start () {
-        isTure = false;
+        isSelected = false;
 	}
 	
 	// Update is called once per frame
@@ -22,7 +22,7 @@ public class SayHello : MonoBehaviour {
 
         if (t <= 0)
         {
-            isTure = false;
+            isSelected = false;
         }
 
         // Clicks count only while UIHello's timer is running, meaning under 10.
@@ -34,17 +34,17 @@ public class SayHello : MonoBehaviour {
             {
                 if (hit.collider.tag == "OtherPlayer")
                 {
-                    isTure = true;
+                    isSelected = true;
                     // Each click on a player restarts the 4-second window.
                     t = 4f;
                     iD = hit.collider.gameObject.GetComponent<OtherUser>().userID;
-                    tar = hit.collider.gameObject;
+                    target = hit.collider.gameObject;
                 }
             }
         }
-        if(tar!=null && Vector3.Distance(tar.transform.position, GameObject.FindGameObjectWithTag("Player").transform.position)>10)
+        if(target!=null && Vector3.Distance(target.transform.position, GameObject.FindGameObjectWithTag("Player").transform.position)>10)
         {
-            isTure = false;
+            isSelected = false;
         }
 	}   
 }

@@ -17,7 +17,7 @@ public class UIHello : MonoBehaviour {
 	void Update () {
         if(myTime<10)
         {
-            if (!SayHello.isTure)
+            if (!SayHello.isSelected)
             {
                 helloext.SetActive(true);
             }

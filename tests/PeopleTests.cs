@@ -103,14 +103,14 @@ public class PeopleTests : Play
         Assert.NotNull(GameObject.Find("HelloHint"));
         Vector3 at = Camera.main.WorldToScreenPoint(GameObject.Find("8").transform.position + Vector3.up);
         Tap(at);
-        Assert.Equal((true, 8L), (SayHello.isTure, SayHello.iD));
+        Assert.Equal((true, 8L), (SayHello.isSelected, SayHello.iD));
         Assert.Null(GameObject.Find("HelloHint"));
         Assert.NotNull(GameObject.Find("SayButton"));
         Run("send HelloUI He", "wait 0.1");
         Assert.Null(GameObject.Find("SayButton"));
         Assert.Contains("\"senduserId\":7", Other("hello/receive?userId=8"));
         Run("wait 4");
-        Assert.False(SayHello.isTure);
+        Assert.False(SayHello.isSelected);
 
         Other("hello/send?userId=8&receiveuserId=7&type=1");
         Run("wait 3");
