@@ -8,7 +8,7 @@ public class StartTests : Play
     static readonly string[] Calls = { "OpenUserList", "OpenChatRoom", "ThumbUp", "OpenShare", "OpenButton", "Finish", "GetUserData",
         "OpenPhotoFrameList", "OpenPictureList", "OpenMessage", "OpenArtInfo", "OpenMall", "GoToExpo", "SaveOk", "SaveFailure" };
 
-    // B1 for the build under test (-p:UnityPlatform=...): the hall starts with that platform's bridge.
+    // For the build under test (-p:UnityPlatform=...): the hall starts with that platform's bridge.
     [Fact]
     public void TheHallStartsWithThePlatformsBridgeAndAsksForTheUser()
     {
