@@ -170,7 +170,7 @@ public class PhotoFrameEvent : MonoBehaviour
 		// The frame handler is called after LoadPhotoFrame.Father is set, so it applies the frame
 		// to this board.
 		init.eventHandler.EventTable ["photoFrameData"] (frameId);
-		g.transform.eulerAngles = new Vector3 (child.transform.eulerAngles.x, child.transform.eulerAngles.y, child.transform.eulerAngles.z);
+		g.transform.eulerAngles = child.eulerAngles;
 		g.transform.position = child.transform.position;
 	}
 	

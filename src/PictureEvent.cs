@@ -330,7 +330,7 @@ public class PictureEvent : MonoBehaviour
 	IEnumerator WaitAndPlace (GameObject go, Transform slot)
 	{
 		yield return new WaitForSeconds(0.5f);
-		go.transform.eulerAngles = new Vector3 (slot.transform.eulerAngles.x, slot.transform.eulerAngles.y, slot.transform.eulerAngles.z);
+		go.transform.eulerAngles = slot.eulerAngles;
 		go.transform.position = slot.transform.position;
 	}
 
