@@ -171,7 +171,7 @@ public class PhotoFrameEvent : MonoBehaviour
 		// to this board.
 		init.eventHandler.EventTable ["photoFrameData"] (frameId);
 		g.transform.eulerAngles = child.eulerAngles;
-		g.transform.position = child.transform.position;
+		g.transform.position = child.position;
 	}
 	
 	void ActivePicture(){

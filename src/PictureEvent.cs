@@ -331,7 +331,7 @@ public class PictureEvent : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.5f);
 		go.transform.eulerAngles = slot.eulerAngles;
-		go.transform.position = slot.transform.position;
+		go.transform.position = slot.position;
 	}
 
 }
